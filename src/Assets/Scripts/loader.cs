@@ -8,6 +8,7 @@ using Facebook;
 public class loader : MonoBehaviour {
 	
 	public string server = "http://statics.gamefiles.example/HiddenDead";
+	public string probe = "http://www.google.com";
 	
 	public int currpoint;
 	public int currpoint_try = 1;
@@ -176,6 +177,7 @@ public class loader : MonoBehaviour {
 		StartCoroutine(GetConfig());
 		
 		// globals
+		currpoint = PlayerPrefs.GetInt("currpoint");
 		lives = PlayerPrefs.GetInt("lives");
 		eyes = PlayerPrefs.GetInt("eyes");
 		lupes = PlayerPrefs.GetInt("lupes");
@@ -670,7 +672,7 @@ public class loader : MonoBehaviour {
 	    System.IO.Stream Stream = null;
 	    try {
         	Client = new System.Net.WebClient();
-        	Stream = Client.OpenRead("http://www.google.com");
+        	Stream = Client.OpenRead(probe);
         	return true;
 		} catch {
         	return false;

@@ -165,6 +165,207 @@ public class map : MonoBehaviour
         this.CheckPush();
     }
 
+    public virtual void Start()
+    {
+        this.BlurOn();
+    }
+
+    public virtual void Update()
+    {
+        if (this.state == 2)
+        {
+            this.state = 0;
+            Vector3 mapcam = Camera.main.transform.position;
+            mapcam.y = this.campos;
+            Camera.main.transform.position = mapcam;
+            Camera.main.orthographicSize = this.camsize;
+            if ((this.GlobalObject.currpoint > this.GlobalObject.oldpoint) && ((this.GlobalObject.oldpoint % 10) == 0))
+            {
+                this.popupon = 71;
+                this.BlurOn();
+            }
+        }
+        if (Input.GetMouseButtonDown(0))
+        {
+            this.savepos = Input.mousePosition;
+            this.oldpos = this.savepos;
+        }
+        if (Input.GetMouseButton(0) && (this.popupon == 0))
+        {
+            Vector3 scrollpos = Camera.main.transform.position;
+            scrollpos.y = Mathf.Clamp((scrollpos.y + Camera.main.ScreenToWorldPoint(this.oldpos).y) - Camera.main.ScreenToWorldPoint(Input.mousePosition).y, this.oldpos_bottom, this.oldpos_top);
+            Camera.main.transform.position = scrollpos;
+            this.oldpos = Input.mousePosition;
+        }
+        if (Input.GetKeyDown(KeyCode.Escape) && (this.popupon == 0))
+        {
+            this.ShowPromtExit();
+        }
+        if (Input.GetMouseButtonUp(0) && (this.GlobalObject.GetDistance(this.CameraUI.ScreenToWorldPoint(Input.mousePosition), this.CameraUI.ScreenToWorldPoint(this.savepos)) < 0.2f))
+        {
+            Vector3 uipos = this.CameraUI.ScreenToWorldPoint(this.savepos);
+            Vector3 mappos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            if (this.popupon == 1)
+            {
+                iTween.MoveTo(GameObject.Find("popup"), iTween.Hash("x", 12, "time", 0.5f, "islocal", true, "easetype", "easeInSine"));
+                this.BackToMap();
+            }
+            else if ((this.popupon == 50) || (this.popupon == 150))
+            {
+                if (this.GlobalObject.GetDistance(GameObject.Find("promt/but_yes").transform.position, uipos) < 0.4f)
+                {
+                    if (this.popupon == 150)
+                    {
+                        Application.Quit();
+                    }
+                    this.GlobalObject.FBLogOut();
+                    this.HideFriends();
+                    this.show_friends = false;
+                }
+                if ((this.GlobalObject.GetDistance(GameObject.Find("promt/but_yes").transform.position, uipos) < 0.4f) || (this.GlobalObject.GetDistance(GameObject.Find("promt/but_no").transform.position, uipos) < 0.4f))
+                {
+                    iTween.MoveTo(GameObject.Find("promt"), iTween.Hash("x", 12, "time", 0.5f, "islocal", true, "easetype", "easeInSine"));
+                    this.BackToMap();
+                }
+            }
+            else if (this.popupon == 2)
+            {
+                if (((bool)GameObject.Find("but_close")) && (this.GlobalObject.GetDistance(GameObject.Find("but_close").transform.position, uipos) < 0.7f))
+                {
+                    foreach (string panel in new string[] { "panel_shop", "panel_help", "panel_collections", "panel_bonus", "panel_friends" })
+                    {
+                        if (((bool)GameObject.Find(panel)) && (GameObject.Find(panel).transform.position.x == 0))
+                        {
+                            iTween.MoveTo(GameObject.Find(panel), iTween.Hash("x", 15, "time", 0.5f, "islocal", true, "easetype", "easeInSine"));
+                        }
+                    }
+                    this.BackToMap();
+                }
+            }
+            else if (this.popupon == 0)
+            {
+                if ((this.GlobalObject.GetDistance(GameObject.Find("but_shop").transform.position, uipos) < 0.7f) || (this.GlobalObject.GetDistance(GameObject.Find("but_lives").transform.position, uipos) < 0.7f))
+                {
+                    this.ShowShop();
+                }
+                else if (this.GlobalObject.GetDistance(GameObject.Find("but_props").transform.position, uipos) < 0.7f)
+                {
+                    if (GameObject.Find("prop_back").transform.localPosition.x < 0)
+                    {
+                        iTween.MoveTo(GameObject.Find("prop_back"), iTween.Hash("x", 1, "time", 0.5f, "islocal", true, "easetype", "easeOutBack"));
+                    }
+                    else
+                    {
+                        iTween.MoveTo(GameObject.Find("prop_back"), iTween.Hash("x", -2, "time", 0.5f, "islocal", true, "easetype", "easeInSine"));
+                    }
+                    this.PropsOff(3);
+                }
+                else if (this.GlobalObject.GetDistance(GameObject.Find("but_info").transform.position, uipos) < 0.7f)
+                {
+                    this.ShowHelp();
+                }
+                else if (this.GlobalObject.GetDistance(GameObject.Find("but_facebook").transform.position, uipos) < 0.7f)
+                {
+                    if (FB.IsLoggedIn)
+                    {
+                        this.ShowPromtFBout();
+                    }
+                    else
+                    {
+                        this.ShowPromtFBin();
+                        this.GlobalObject.FBloginPlace = "Map";
+                        this.GlobalObject.CallFBLogin();
+                        this.Invoke("FaceBookPromtOff", 10);
+                    }
+                }
+                else if (this.GlobalObject.GetDistance(GameObject.Find("but_prize").transform.position, uipos) < 0.7f)
+                {
+                    this.GlobalObject.prizefrombut = 1;
+                    this.ShowPanel("collections", GameObject.Find("panel_collections"));
+                }
+                else if (this.GlobalObject.GetDistance(GameObject.Find("bonus_star").transform.position, uipos) < 0.7f)
+                {
+                    this.ShowPanel("bonus", GameObject.Find("panel_bonus"));
+                }
+                else if (this.GlobalObject.GetDistance(GameObject.Find(this.GlobalObject.currpoint.ToString()).transform.position, mappos) < 0.7f)
+                {
+                    this.state = 2;
+                    this.campos = Camera.main.transform.position.y;
+                    Vector3 levelcam = Camera.main.transform.position;
+                    levelcam.y = 0;
+                    Camera.main.transform.position = levelcam;
+                    this.LoadLevel();
+                }
+                else if (this.show_friends)
+                {
+                    for (int i = 0; i < this.GlobalObject.friends.Count; i++)
+                    {
+                        string score = Util.GetFriend(this.GlobalObject.friends, i)["score"];
+                        GameObject frfoto = GameObject.Find(score + "/frfoto");
+                        if (((bool)frfoto) && (this.GlobalObject.GetDistance(frfoto.transform.position, mappos) < 0.4f))
+                        {
+                            this.GlobalObject.curlevelfriends = int.Parse(score);
+                            UnityEngine.Object.Destroy(GameObject.Find("panel_friends"));
+                            this.ShowPanel("friends", null);
+                        }
+                    }
+                }
+            }
+        }
+        if (!this.show_friends && FB.IsLoggedIn && (this.GlobalObject.friends != null))
+        {
+            this.show_friends = true;
+            for (int i = 0; i < this.GlobalObject.friends.Count; i++)
+            {
+                string score = Util.GetFriend(this.GlobalObject.friends, i)["score"];
+                if ((bool)GameObject.Find(score + "/frfoto"))
+                {
+                    GameObject.Find(score + "/frfoto").renderer.enabled = true;
+                    GameObject.Find(score + "/frfoto/foto_shadow").renderer.enabled = true;
+                }
+            }
+        }
+        if (this.GlobalObject.FBerror == 1)
+        {
+            this.GlobalObject.FBerror = 0;
+            this.CancelInvoke("FaceBookPromtOff");
+            iTween.MoveTo(GameObject.Find("promt"), iTween.Hash("x", 12, "time", 0.5f, "islocal", true, "easetype", "easeInSine"));
+            this.BackToMap();
+        }
+    }
+
+    public virtual void ShowPanel(string scene, GameObject panel)
+    {
+        if (this.GlobalObject.sound_play != 0)
+        {
+            this.but_snd.Play();
+            this.whop_snd.PlayDelayed(((float)0.5f));
+        }
+        iTween.AudioTo(this.GlobalObject.main_music, iTween.Hash("volume", 0.2f, "time", 1));
+        this.state = 1;
+        this.popupon = 2;
+        ((Behaviour)this.blur).enabled = true;
+        iTween.FadeTo(GameObject.Find("black"), iTween.Hash("alpha", 0.4f, "time", 0.5f, "easetype", "easeInOutSine"));
+        this.OverFonOff();
+        if ((UnityEngine.Object)panel == (UnityEngine.Object)null)
+        {
+            Application.LoadLevelAdditive(scene);
+        }
+        else
+        {
+            iTween.MoveTo(panel, iTween.Hash("x", 0, "time", 0.5f, "delay", 0.5f, "islocal", true, "easetype", "easeOutBack"));
+        }
+    }
+
+    public virtual void BackToMap()
+    {
+        iTween.AudioTo(this.GlobalObject.main_music, iTween.Hash("volume", 1, "time", 1));
+        iTween.FadeTo(GameObject.Find("black"), iTween.Hash("alpha", 0, "time", 0.5f, "easetype", "easeInOutSine"));
+        this.OverFonOn();
+        this.BlurOff();
+        this.state = 0;
+    }
+
     public virtual IEnumerator LoadMapObject(int levnum)
     {
         GameObject gobj = null;
