@@ -107,7 +107,7 @@ namespace UnityEngine
 		static void Report(Exception e, string where)
 		{
 			exceptions++;
-			Console.WriteLine("[exception] " + e.GetType().Name + ": " + e.Message + " (" + where + ")");
+			Console.WriteLine("[exception] " + e.GetType().Name + ": " + e.Message + " (" + where + ")\n" + e.StackTrace);
 		}
 
 		internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)

@@ -175,10 +175,6 @@ public class map : MonoBehaviour
         if (this.state == 2)
         {
             this.state = 0;
-            Vector3 mapcam = Camera.main.transform.position;
-            mapcam.y = this.campos;
-            Camera.main.transform.position = mapcam;
-            Camera.main.orthographicSize = this.camsize;
             if ((this.GlobalObject.currpoint > this.GlobalObject.oldpoint) && ((this.GlobalObject.oldpoint % 10) == 0))
             {
                 this.popupon = 71;
@@ -218,9 +214,12 @@ public class map : MonoBehaviour
                     {
                         Application.Quit();
                     }
-                    this.GlobalObject.FBLogOut();
-                    this.HideFriends();
-                    this.show_friends = false;
+                    else
+                    {
+                        this.GlobalObject.FBLogOut();
+                        this.HideFriends();
+                        this.show_friends = false;
+                    }
                 }
                 if ((this.GlobalObject.GetDistance(GameObject.Find("promt/but_yes").transform.position, uipos) < 0.4f) || (this.GlobalObject.GetDistance(GameObject.Find("promt/but_no").transform.position, uipos) < 0.4f))
                 {
@@ -287,27 +286,23 @@ public class map : MonoBehaviour
                 {
                     this.ShowPanel("bonus", GameObject.Find("panel_bonus"));
                 }
-                else if (this.GlobalObject.GetDistance(GameObject.Find(this.GlobalObject.currpoint.ToString()).transform.position, mappos) < 0.7f)
+                else
                 {
-                    this.state = 2;
-                    this.campos = Camera.main.transform.position.y;
-                    Vector3 levelcam = Camera.main.transform.position;
-                    levelcam.y = 0;
-                    Camera.main.transform.position = levelcam;
-                    this.LoadLevel();
-                }
-                else if (this.show_friends)
-                {
-                    for (int i = 0; i < this.GlobalObject.friends.Count; i++)
+                    for (int i = 0; this.show_friends && (i < this.GlobalObject.friends.Count); i++)
                     {
                         string score = Util.GetFriend(this.GlobalObject.friends, i)["score"];
                         GameObject frfoto = GameObject.Find(score + "/frfoto");
-                        if (((bool)frfoto) && (this.GlobalObject.GetDistance(frfoto.transform.position, mappos) < 0.4f))
+                        if ((this.popupon == 0) && ((bool)frfoto) && (this.GlobalObject.GetDistance(frfoto.transform.position, mappos) < 0.4f))
                         {
                             this.GlobalObject.curlevelfriends = int.Parse(score);
                             UnityEngine.Object.Destroy(GameObject.Find("panel_friends"));
                             this.ShowPanel("friends", null);
                         }
+                    }
+                    if ((this.popupon == 0) && (this.GlobalObject.GetDistance(GameObject.Find(this.GlobalObject.currpoint.ToString()).transform.position, mappos) < 0.7f))
+                    {
+                        this.state = 2;
+                        this.LoadLevel();
                     }
                 }
             }
