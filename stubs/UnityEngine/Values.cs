@@ -60,6 +60,7 @@ namespace UnityEngine
 	{
 		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
+		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Clamp(float f, float min, float max) { return f < min ? min : f > max ? max : f; }
 		public static float Clamp01(float f) { return Clamp(f, 0, 1); }
 	}

@@ -11,15 +11,10 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public virtual void showTimerCells (GameObject timer, int current, int max, int fromAngle) {
-		if (timer == null) return;
 		int cellcount = timer.transform.childCount;
-		int gone = cellcount;
-		if (max > 0) gone = current * cellcount / max;
-		if (gone < 0) gone = 0;
-		if (gone > cellcount) gone = cellcount;
+		int gone = Mathf.Min(current * cellcount / max, cellcount);
 		for (int i = 0; i < cellcount; i++) {
-			Transform cell = timer.transform.GetChild(i);
-			if (cell.renderer != null) cell.renderer.enabled = i >= gone;
+			timer.transform.GetChild(i).renderer.enabled = i >= gone;
 		}
 	}
 }

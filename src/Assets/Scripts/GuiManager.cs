@@ -21,7 +21,7 @@ public class GuiManager : MonoBehaviour {
 		Vector3 tappos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		if (GetDistance(male.transform.position, tappos) < 1) {
 			SelectCharacter(1, male, female);
-		} else if ((female != null) && (GetDistance(female.transform.position, tappos) < 1)) {
+		} else if (GetDistance(female.transform.position, tappos) < 1) {
 			SelectCharacter(2, female, male);
 		}
 	}
@@ -29,7 +29,7 @@ public class GuiManager : MonoBehaviour {
 	private void SelectCharacter (int character, GameObject selected, GameObject other) {
 		gm.character = character;
 		selected.renderer.enabled = true;
-		if (other != null) other.renderer.enabled = false;
+		other.renderer.enabled = false;
 		iTween.ScaleTo(GameObject.Find("play_big"), iTween.Hash("x", 1, "y", 1, "time", 0.5f, "islocal", true, "easetype", "easeOutBack"));
 	}
 

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
+using System.Linq;
 using System.Text.Json;
 using UnityEngine;
 
@@ -8,33 +8,24 @@ public static class Util {
 	public static Texture friendTexture;
 
 	public static List<object> DeserializeScores (string json) {
-		List<object> scores = new List<object>();
 		using (JsonDocument doc = JsonDocument.Parse(json)) {
-			JsonElement data;
-			if (doc.RootElement.ValueKind == JsonValueKind.Object && doc.RootElement.TryGetProperty("data", out data) && data.ValueKind == JsonValueKind.Array) {
-				foreach (JsonElement entry in data.EnumerateArray()) {
-					scores.Add(ToObject(entry));
-				}
-			}
+			return doc.RootElement.GetProperty("data").EnumerateArray().Select(entry => ToObject(entry)).ToList();
 		}
-		return scores;
 	}
 
 	public static Dictionary<string, string> GetFriend (List<object> list, int i) {
-		Dictionary<string, object> entry = list[i] as Dictionary<string, object>;
-		Dictionary<string, object> user = null;
-		object userobj;
-		if (entry != null && entry.TryGetValue("user", out userobj)) user = userobj as Dictionary<string, object>;
+		Dictionary<string, object> entry = (Dictionary<string, object>)list[i];
+		Dictionary<string, object> user = (Dictionary<string, object>)entry["user"];
 		Dictionary<string, string> friend = new Dictionary<string, string>();
-		friend["score"] = Field(entry, "score");
-		friend["id"] = Field(user, "id");
-		friend["first_name"] = Field(user, "first_name");
+		friend["score"] = entry["score"].ToString();
+		friend["id"] = user["id"].ToString();
+		friend["first_name"] = user["first_name"].ToString();
 		return friend;
 	}
 
 	public static string GetPictureURL (string id, int w, int h, string type) {
 		string url = "/" + id + "/picture?width=" + w + "&height=" + h;
-		if (!string.IsNullOrEmpty(type)) url += "&type=" + type;
+		if (type != string.Empty) url += "&type=" + type;
 		return url;
 	}
 
@@ -42,34 +33,9 @@ public static class Util {
 		if (result.Error == null) friendTexture = result.Texture;
 	}
 
-	private static string Field (Dictionary<string, object> dict, string key) {
-		object val;
-		if (dict == null || !dict.TryGetValue(key, out val) || val == null) return string.Empty;
-		return Convert.ToString(val, CultureInfo.InvariantCulture);
-	}
-
 	private static object ToObject (JsonElement el) {
-		switch (el.ValueKind) {
-			case JsonValueKind.Object:
-				Dictionary<string, object> dict = new Dictionary<string, object>();
-				foreach (JsonProperty prop in el.EnumerateObject()) dict[prop.Name] = ToObject(prop.Value);
-				return dict;
-			case JsonValueKind.Array:
-				List<object> list = new List<object>();
-				foreach (JsonElement item in el.EnumerateArray()) list.Add(ToObject(item));
-				return list;
-			case JsonValueKind.String:
-				return el.GetString();
-			case JsonValueKind.Number:
-				long l;
-				if (el.TryGetInt64(out l)) return l;
-				return el.GetDouble();
-			case JsonValueKind.True:
-				return true;
-			case JsonValueKind.False:
-				return false;
-			default:
-				return null;
-		}
+		if (el.ValueKind == JsonValueKind.Object) return el.EnumerateObject().ToDictionary(prop => prop.Name, prop => ToObject(prop.Value));
+		if (el.ValueKind == JsonValueKind.Number) return el.GetInt64();
+		return el.ToString();
 	}
 }
