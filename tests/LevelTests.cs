@@ -21,6 +21,18 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void BackOnTheMapAfterTheTenthLevelOfACollection()
+	{
+		Run.Level(3);
+		Run.Play("tap goal_1", "tap goal_2", "tap goal_3", "wait 6");
+		Run.Loader.oldpoint = 10;
+		Run.Loader.currpoint = 11;
+		Run.Play("tap 512 384", "wait 2");
+		Assert.Equal(Run.Loader.MAIN_NEWCOLLECTION_M_EN, Run.Text("popup/txt"));
+		Assert.Equal(0, GameObject.Find("popup").transform.position.x);
+	}
+
+	[Fact]
 	public void MissCostsACartridgeShowsTheMarkAndTakesTheFourthStar()
 	{
 		Run.Level(2);
