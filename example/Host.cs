@@ -13,6 +13,7 @@ public static class Host
 		FB.Reset();
 		Screen.width = 1024;
 		Screen.height = 768;
+		Application.streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "Assets", "StreamingAssets");
 		PlayerPrefs.file = prefs;
 		string scenes = Path.Combine(AppContext.BaseDirectory, "scenes");
 		foreach (string file in Directory.GetFiles(scenes, "*.txt"))

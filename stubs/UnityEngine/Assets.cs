@@ -81,7 +81,7 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		public static string root = Path.Combine(AppContext.BaseDirectory, "Assets", "Resources");
+		static readonly string root = Path.Combine(AppContext.BaseDirectory, "Assets", "Resources");
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }

@@ -36,8 +36,6 @@ namespace UnityEngine
 			Player.Awaken(copy);
 			return copy;
 		}
-		public override bool Equals(object o) { return ReferenceEquals(this, o) || (o == null && destroyed); }
-		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 	}
 

@@ -161,7 +161,7 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static string streamingAssetsPath = System.IO.Path.Combine(AppContext.BaseDirectory, "Assets", "StreamingAssets");
+		public static string streamingAssetsPath;
 		public static void LoadLevel(string name) { Player.Load(name, false); }
 		public static void LoadLevelAdditive(string name) { Player.Load(name, true); }
 		public static void Quit() { Debug.Log("[quit]"); Player.quit = true; }
@@ -194,7 +194,6 @@ namespace UnityEngine
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public enum KeyCode { None = 0, Escape = 27 }
