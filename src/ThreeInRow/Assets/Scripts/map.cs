@@ -208,7 +208,8 @@ public class map : MonoBehaviour
             }
             else if ((this.popupon == 50) || (this.popupon == 150))
             {
-                if (this.GlobalObject.GetDistance(GameObject.Find("promt/but_yes").transform.position, uipos) < 0.4f)
+                bool yes = this.GlobalObject.GetDistance(GameObject.Find("promt/but_yes").transform.position, uipos) < 0.4f;
+                if (yes)
                 {
                     if (this.popupon == 150)
                     {
@@ -221,7 +222,7 @@ public class map : MonoBehaviour
                         this.show_friends = false;
                     }
                 }
-                if ((this.GlobalObject.GetDistance(GameObject.Find("promt/but_yes").transform.position, uipos) < 0.4f) || (this.GlobalObject.GetDistance(GameObject.Find("promt/but_no").transform.position, uipos) < 0.4f))
+                if (yes || (this.GlobalObject.GetDistance(GameObject.Find("promt/but_no").transform.position, uipos) < 0.4f))
                 {
                     iTween.MoveTo(GameObject.Find("promt"), iTween.Hash("x", 12, "time", 0.5f, "islocal", true, "easetype", "easeInSine"));
                     this.BackToMap();
