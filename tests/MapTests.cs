@@ -45,8 +45,8 @@ public class MapTests
 	public void CurrentPointStartsItsLevel()
 	{
 		Run.Start();
-		Run.ToMap();
-		Run.Play("tap 512 384", "wait 1", "tap 2", "wait 1");
+		Run.OnMap();
+		Run.Play("tap 2", "wait 1");
 		Assert.Null(GameObject.Find("Game"));
 		Run.Play("tap 1", "wait 1");
 		Assert.NotNull(GameObject.Find("Game"));
@@ -57,8 +57,8 @@ public class MapTests
 	public void QuitPromptAnswers()
 	{
 		Run.Start();
-		Run.ToMap();
-		Run.Play("tap 512 384", "wait 1", "key escape", "wait 1.5");
+		Run.OnMap();
+		Run.Play("key escape", "wait 1.5");
 		Assert.Equal("Really quit?", Run.Text("promt/txt"));
 		Run.Play("tap promt/but_no", "wait 1");
 		Assert.Equal(12, GameObject.Find("promt").transform.position.x);
@@ -71,8 +71,8 @@ public class MapTests
 	{
 		Run.Start();
 		Run.Loader.currpoint = 3;
-		Run.ToMap();
-		Run.Play("tap 512 384", "wait 1", "tap but_prize", "wait 3");
+		Run.OnMap();
+		Run.Play("tap but_prize", "wait 3");
 		Assert.Equal("Survival kit", Run.Text("collection_name"));
 		Assert.Equal(new[] { 1f, 1f, 0.3f }, new[] { 1, 2, 3 }.Select(i => GameObject.Find("collection_1/colobj_" + i).renderer.material.color.a));
 		Run.Play("tap but_close", "wait 1");
@@ -83,8 +83,8 @@ public class MapTests
 	public void BonusPanelShowsTheRateTexts()
 	{
 		Run.Start();
-		Run.ToMap();
-		Run.Play("tap 512 384", "wait 1", "tap bonus_star", "wait 2");
+		Run.OnMap();
+		Run.Play("tap bonus_star", "wait 2");
 		Assert.Equal(Run.Loader.MAIN_RATEDESC_EN, Run.Text("panel_bonus/bonus_info"));
 		Run.Play("tap but_close", "wait 1");
 		Assert.Equal(15, GameObject.Find("panel_bonus").transform.position.x);
@@ -94,8 +94,8 @@ public class MapTests
 	public void FriendsShowOnTheirPointsAndInTheirPanel()
 	{
 		Run.Start();
-		Run.ToMap();
-		Run.Play("tap 512 384", "wait 1", "tap but_facebook", "wait 1");
+		Run.OnMap();
+		Run.Play("tap but_facebook", "wait 1");
 		Assert.Equal(4, Run.Loader.friends.Count);
 		Assert.True(GameObject.Find("3/frfoto").renderer.enabled);
 		Assert.False(GameObject.Find("4/frfoto").renderer.enabled);
@@ -111,8 +111,8 @@ public class MapTests
 	public void ShopOfferIsRefusedWithThePurchaseError()
 	{
 		Run.Start();
-		Run.ToMap();
-		Run.Play("tap 512 384", "wait 1", "tap but_shop", "wait 2", "tap shop_item_eyes/item_info/buy", "wait 1", "tap shop_item_eyes/item_price/buy_2");
+		Run.OnMap();
+		Run.Play("tap but_shop", "wait 2", "tap shop_item_eyes/item_info/buy", "wait 1", "tap shop_item_eyes/item_price/buy_2");
 		Assert.Contains("[dialog] Error!: Your last payment failed. Please, try again later.", Run.Printed);
 		Assert.Equal(17, PlayerPrefs.GetInt("eyes"));
 	}
@@ -132,8 +132,8 @@ public class MapTests
 	public void ShareGivesCartridgesOnceADayAndRotatesTheTexts()
 	{
 		Run.Start();
-		Run.ToMap();
-		Run.Play("tap 512 384", "wait 1", "tap but_facebook", "wait 1");
+		Run.OnMap();
+		Run.Play("tap but_facebook", "wait 1");
 		Run.Loader.PostImage(Run.Loader.Localization("GAME_FACEBOOKTEXT1"));
 		Run.Loader.PostImage(Run.Loader.Localization("GAME_FACEBOOKTEXT2"));
 		Assert.Equal(40, PlayerPrefs.GetInt("lives"));

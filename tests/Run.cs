@@ -25,13 +25,19 @@ static class Run
 
 	public static void ToMap(string character = "male_select") { Play("wait 1", "tap " + character, "wait 1", "tap play_big", "wait 2"); }
 
+	public static void OnMap()
+	{
+		ToMap();
+		Play("tap 512 384", "wait 1");
+	}
+
 	public static void Level(int level, int lives = 35)
 	{
 		Start();
 		Loader.currpoint = level;
 		PlayerPrefs.SetInt("lives", lives);
-		ToMap();
-		Play("tap 512 384", "wait 1", "tap " + level, "wait 4", "tap 512 384", "wait 1.5");
+		OnMap();
+		Play("tap " + level, "wait 4", "tap 512 384", "wait 1.5");
 	}
 
 	public static loader Loader { get { return GameObject.Find("loader").GetComponent<loader>(); } }
