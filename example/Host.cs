@@ -58,8 +58,9 @@ public static class Host
 		else
 		{
 			GameObject go = GameObject.Find(w[1]);
-			if (go == null) Console.WriteLine("[host] " + w[1] + " is not on screen");
-			else { Vector3 p = CameraOf(go).WorldToScreenPoint(go.transform.position); Drag(p, p); }
+			Vector3 p = go == null ? new Vector3(-1, -1, 0) : CameraOf(go).WorldToScreenPoint(go.transform.position);
+			if (p.x < 0 || p.x > Screen.width || p.y < 0 || p.y > Screen.height) Console.WriteLine("[host] " + w[1] + " is not on screen");
+			else Drag(p, p);
 		}
 	}
 

@@ -28,7 +28,7 @@ public class StartTests
 		Run.Start("ru-RU");
 		Run.Play("wait 1");
 		Assert.Equal("Выберите персонажа", Run.Text("touchtostart"));
-		Run.Play("tap female_select", "wait 1", "tap but_info", "wait 2");
+		Run.Play("tap female_select", "wait 3", "tap but_info", "wait 2");
 		Assert.Equal(2, Run.Manager.character);
 		Assert.Equal(Run.Loader.GAME_VICTORY_F_RU, Run.Loader.Localization("GAME_VICTORY"));
 		Assert.Contains("Я", Run.Text("panel_help/help_info"));
@@ -48,6 +48,24 @@ public class StartTests
 		Assert.Equal(1, GameObject.Find("play_big").transform.localScale.x);
 		Run.Play("tap play_big", "wait 2");
 		Assert.NotNull(GameObject.Find("Map"));
+	}
+
+	[Fact]
+	public void TheHelpOverAPortraitKeepsTheCharacter()
+	{
+		Run.Start();
+		Run.Play("wait 4", "tap male_select", "wait 1", "tap but_info", "wait 2", "tap female_select", "wait 1");
+		Assert.Equal(1, Run.Manager.character);
+		Assert.False(GameObject.Find("female_select").renderer.enabled);
+	}
+
+	[Fact]
+	public void AButtonOffScreenCannotBeTapped()
+	{
+		Run.Start();
+		Run.Play("wait 4", "tap but_music", "wait 1");
+		Assert.Contains("[host] but_music is not on screen", Run.Printed);
+		Assert.Equal(1, PlayerPrefs.GetInt("musicplay"));
 	}
 
 	[Fact]
