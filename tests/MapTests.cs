@@ -99,12 +99,14 @@ public class MapTests
 		Assert.Equal(4, Run.Loader.friends.Count);
 		Assert.True(GameObject.Find("3/frfoto").renderer.enabled);
 		Assert.False(GameObject.Find("4/frfoto").renderer.enabled);
-		Run.Play("wait 10", "tap 2/frfoto", "wait 2");
+		Run.Play("tap 2/frfoto", "wait 2");
 		Assert.Equal("Level 2", Run.Text("panel_friends/level_name"));
 		Assert.Equal(new[] { "Boris", "Dmitry" }, new[] { Run.Text("friend_1/name_txt"), Run.Text("friend_3/name_txt") });
-		Run.Play("tap but_close", "wait 1", "tap but_facebook", "wait 1.5", "tap promt/but_yes", "wait 1");
+		Run.Play("tap but_close", "wait 1", "tap my_foto", "wait 1.5", "tap promt/but_yes", "wait 1");
 		Assert.False(FB.IsLoggedIn);
 		Assert.False(GameObject.Find("3/frfoto").renderer.enabled);
+		Assert.Equal(-4.52f, GameObject.Find("but_facebook").transform.position.x, 3);
+		Assert.True(GameObject.Find("my_foto").transform.position.x > 5.12f);
 	}
 
 	[Fact]

@@ -220,6 +220,7 @@ public class map : MonoBehaviour
                         this.GlobalObject.FBLogOut();
                         this.HideFriends();
                         this.show_friends = false;
+                        iTween.MoveTo(GameObject.Find("my_foto"), iTween.Hash("x", this.CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x + 0.8f, "time", 0.5f, "easetype", "easeInSine"));
                     }
                 }
                 if (yes || (this.GlobalObject.GetDistance(GameObject.Find("promt/but_no").transform.position, uipos) < 0.4f))
@@ -264,7 +265,7 @@ public class map : MonoBehaviour
                 {
                     this.ShowHelp();
                 }
-                else if (this.GlobalObject.GetDistance(GameObject.Find("but_facebook").transform.position, uipos) < 0.7f)
+                else if ((this.GlobalObject.GetDistance(GameObject.Find("but_facebook").transform.position, uipos) < 0.7f) || (this.GlobalObject.GetDistance(GameObject.Find("my_foto").transform.position, uipos) < 0.7f))
                 {
                     if (FB.IsLoggedIn)
                     {
@@ -311,6 +312,11 @@ public class map : MonoBehaviour
         if (!this.show_friends && FB.IsLoggedIn && (this.GlobalObject.friends != null))
         {
             this.show_friends = true;
+            if (this.popupon == 2)
+            {
+                this.GlobalObject.FBerror = 1;
+            }
+            iTween.MoveTo(GameObject.Find("my_foto"), iTween.Hash("x", this.CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x - 0.8f, "time", 0.5f, "easetype", "easeOutBack"));
             for (int i = 0; i < this.GlobalObject.friends.Count; i++)
             {
                 string score = Util.GetFriend(this.GlobalObject.friends, i)["score"];
@@ -325,6 +331,7 @@ public class map : MonoBehaviour
         {
             this.GlobalObject.FBerror = 0;
             this.CancelInvoke("FaceBookPromtOff");
+            iTween.Stop(GameObject.Find("promt"));
             iTween.MoveTo(GameObject.Find("promt"), iTween.Hash("x", 12, "time", 0.5f, "islocal", true, "easetype", "easeInSine"));
             this.BackToMap();
         }
