@@ -16,7 +16,7 @@ public class GuiManager : MonoBehaviour {
 	public virtual void Update () {
 		if (!Input.GetMouseButtonUp(0)) return;
 		GameObject male = GameObject.Find("male_select");
-		if (male == null) return;
+		if (male == null || ((BlurEffect)Camera.main.GetComponent(typeof(BlurEffect))).enabled) return;
 		GameObject female = GameObject.Find("female_select");
 		Vector3 tappos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		if (GetDistance(male.transform.position, tappos) < 1) {
