@@ -164,7 +164,7 @@ namespace UnityEngine
 		public static string streamingAssetsPath;
 		public static void LoadLevel(string name) { Player.Load(name, false); }
 		public static void LoadLevelAdditive(string name) { Player.Load(name, true); }
-		public static void Quit() { Debug.Log("[quit]"); Player.quit = true; }
+		public static void Quit() { Debug.Log("[quit]"); PlayerPrefs.Save(); Player.quit = true; }
 	}
 
 	public static class Time
