@@ -26,6 +26,7 @@ public static class ELANManager
 
 	public static void CancelLocalNotification(int id)
 	{
-		if (Scheduled.RemoveAll(n => n.id == id) > 0) Debug.Log("[notification] #" + id + " cancelled");
+		Scheduled.RemoveAll(n => n.id == id);
+		Debug.Log("[notification] #" + id + " cancelled");
 	}
 }
