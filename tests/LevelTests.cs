@@ -96,7 +96,7 @@ public class LevelTests
 		float clock = Run.Loader.flurry_timer;
 		Run.Play("wait 3");
 		Assert.Equal(clock, Run.Loader.flurry_timer);
-		Run.Play("tap but_pause", "wait 3");
+		Run.Play("tap but_play", "wait 3");
 		Assert.True(Run.Loader.flurry_timer > clock + 2);
 		Run.Play("key escape", "wait 1.5");
 		Assert.Equal("Really quit?", Run.Text("promt/txt"));
