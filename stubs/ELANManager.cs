@@ -8,7 +8,6 @@ public static class ELANManager
 	public class Notification
 	{
 		public int id;
-		public string title;
 		public string text;
 		public DateTime due;
 	}
@@ -18,7 +17,7 @@ public static class ELANManager
 
 	public static int SendNotification(string title, string text, int delaySeconds)
 	{
-		Notification n = new Notification { id = ++lastId, title = title, text = text, due = DateTime.Now.AddSeconds(delaySeconds) };
+		Notification n = new Notification { id = ++lastId, text = text, due = DateTime.Now.AddSeconds(delaySeconds) };
 		Scheduled.Add(n);
 		Debug.Log("[notification] #" + n.id + " in " + delaySeconds + " s: " + title + ": " + text);
 		return n.id;

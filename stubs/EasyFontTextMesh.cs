@@ -10,12 +10,7 @@ public class EasyFontTextMesh : MonoBehaviour
 		get { return text; }
 		set
 		{
-			if (text != value)
-			{
-				string path = gameObject.name;
-				for (Transform t = transform.parent; t != null; t = t.parent) path = t.gameObject.name + "/" + path;
-				Debug.Log("[text] " + path + ": " + value);
-			}
+			if (text != value) Debug.Log("[text] " + Player.PathOf(gameObject) + ": " + value);
 			text = value;
 		}
 	}

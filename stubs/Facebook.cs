@@ -60,7 +60,7 @@ public static class FB
 	{
 		FBResult result = new FBResult();
 		if (!IsLoggedIn) result.Error = "not logged in";
-		else if (query.Split('?')[0].Contains("/picture")) result.Texture = new Texture2D(Size(query, "width"), Size(query, "height"));
+		else if (query.Split('?')[0].Contains("/picture")) result.Texture = new Texture2D();
 		else if (method == Facebook.HttpMethod.POST)
 		{
 			score = formData["score"];
@@ -91,19 +91,13 @@ public static class FB
 		finally { answering = false; }
 	}
 
-	static int Size(string query, string key)
-	{
-		foreach (string part in query.Substring(query.IndexOf('?') + 1).Split('&'))
-			if (part.StartsWith(key + "=")) return int.Parse(part.Substring(key.Length + 1));
-		return 50;
-	}
-
 	static string Scores()
 	{
 		List<string> entries = new List<string>();
 		if (score != null) entries.Add(Entry(score, "Player", PlayerId));
 		foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "friends.txt")))
 		{
+			if (line.StartsWith("#")) continue;
 			string[] f = line.Split(' ');
 			entries.Add(Entry(f[2], f[1], f[0]));
 		}

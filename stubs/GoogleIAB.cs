@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class GoogleIAB
 {
-	public enum PurchaseType { PRODUCT, SUBSCRIPTION }
+	public enum PurchaseType { PRODUCT }
 
 	static readonly GoogleIAB instance = new GoogleIAB();
 

@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, easeInSine, easeOutSine, easeInOutSine, easeOutBack, easeInOutBack }
+	public enum EaseType { easeInSine, easeInOutSine, easeOutBack }
 	public enum LoopType { none, loop, pingPong }
 
 	static readonly List<iTween> tweens = new List<iTween>();

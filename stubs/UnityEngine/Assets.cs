@@ -106,14 +106,12 @@ namespace UnityEngine
 	public class WWW : IDisposable
 	{
 		public string text = "";
-		public string error;
 		public AssetBundle assetBundle;
 
 		public WWW(string url)
 		{
 			string file = LocalFile(url);
 			if (File.Exists(file)) text = File.ReadAllText(file);
-			else error = "cannot reach " + url;
 		}
 
 		WWW() { }
@@ -123,7 +121,6 @@ namespace UnityEngine
 			WWW www = new WWW();
 			string file = LocalFile(url);
 			if (File.Exists(file)) www.assetBundle = new AssetBundle { mainAsset = Prefab.Parse(File.ReadAllText(file)) };
-			else www.error = "cannot reach " + url;
 			return www;
 		}
 

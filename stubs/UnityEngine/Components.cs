@@ -9,7 +9,7 @@ namespace UnityEngine
 		public Vector3 size = new Vector3(1, 1, 0);
 		internal Material mat;
 		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
-		public Bounds bounds { get { return new Bounds(transform.position, Vector3.Scale(size, transform.localScale)); } }
+		public Bounds bounds { get { return new Bounds(Vector3.Scale(size, transform.localScale)); } }
 	}
 
 	public class SpriteRenderer : Renderer
@@ -31,13 +31,11 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		public int width, height;
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
 
 	public class Sprite : Object
 	{
-		public Texture2D texture = new Texture2D(1, 1);
+		public Texture2D texture = new Texture2D();
 	}
 
 	public class TextAsset : Object
