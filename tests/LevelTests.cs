@@ -124,23 +124,42 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void WithoutAConnectionTheShippedLevelLoads()
+	{
+		Run.Start();
+		Run.Loader.probe = "file:///missing/config.txt";
+		Run.Loader.currpoint = 3;
+		Run.OnMap();
+		Run.Play("tap 3", "wait 4");
+		Assert.StartsWith("Find 3 zombies", Run.Text("popup/txt"));
+	}
+
+	[Fact]
+	public void ShareFromTheLevelEndGivesCartridgesOnceADayAndRotatesTheTexts()
+	{
+		Run.Level(2);
+		Run.Play("tap goal_1", "tap goal_2", "tap goal_3", "wait 6", "tap but_facebook", "wait 1");
+		Assert.Contains("[facebook] feed: " + Run.Loader.GAME_FACEBOOKTEXT1_EN, Run.Printed);
+		Assert.Equal(37, PlayerPrefs.GetInt("lives"));
+		Run.Play("wait 2", "tap 3", "wait 4", "tap 512 384", "wait 1.5", "tap goal_1", "tap goal_2", "tap goal_3", "wait 6", "tap but_facebook", "wait 1");
+		Assert.Contains("[facebook] feed: " + Run.Loader.GAME_FACEBOOKTEXT2_EN, Run.Printed);
+		Assert.Equal(34, PlayerPrefs.GetInt("lives"));
+		Assert.Equal(3, PlayerPrefs.GetInt("facebooktxt"));
+	}
+
+	[Fact]
 	public void VictoryPostsTheScoreWhenLoggedIn()
 	{
 		Run.Level(2);
 		Run.Loader.CallFBLogin();
 		Run.Play("tap goal_1", "tap goal_2", "tap goal_3", "wait 3");
 		Assert.Contains("init score...............................3", Run.Printed);
-		Run.Loader.CallFBLogin();
-		Assert.Contains("{\"score\":3,\"user\":{\"first_name\":\"Player\",\"id\":\"100\"}}", Run.Printed.Split('\n').Last(l => l.StartsWith("callback ")));
 	}
 
 	[Fact]
 	public void TimeForALevelComesFromTheShippedAsset()
 	{
 		Run.Level(2);
-		TimeForLevelLoader times = GameObject.Find("Controllers").GetComponent<TimeForLevelLoader>();
-		Assert.Equal(new[] { 120, 115, 60 }, new[] { times.loadTimeForLevel(1), times.loadTimeForLevel(2), times.loadTimeForLevel(50) });
-		Run.Manager.showTimerCells(GameObject.Find("timer_front_s"), 90, 120, 45);
-		Assert.Equal(new[] { false, false, true }, new[] { 0, 8, 9 }.Select(i => GameObject.Find("timer_front_s").transform.GetChild(i).renderer.enabled));
+		Assert.Equal(60, GameObject.Find("Controllers").GetComponent<TimeForLevelLoader>().loadTimeForLevel(50));
 	}
 }

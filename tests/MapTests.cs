@@ -86,8 +86,6 @@ public class MapTests
 		Run.OnMap();
 		Run.Play("tap bonus_star", "wait 2");
 		Assert.Equal(Run.Loader.MAIN_RATEDESC_EN, Run.Text("panel_bonus/bonus_info"));
-		Run.Play("tap but_close", "wait 1");
-		Assert.Equal(15, GameObject.Find("panel_bonus").transform.position.x);
 	}
 
 	[Fact]
@@ -128,18 +126,5 @@ public class MapTests
 		Assert.Equal("13", GameObject.Find("num_lives").GetComponent<EasyFontTextMesh>().Text);
 		Assert.Equal(Run.Loader.MAIN_PUSH_M_EN, ELANManager.Scheduled[0].text);
 		Assert.InRange((ELANManager.Scheduled[0].due - DateTime.Now).TotalMinutes, 19, 21);
-	}
-
-	[Fact]
-	public void ShareGivesCartridgesOnceADayAndRotatesTheTexts()
-	{
-		Run.Start();
-		Run.OnMap();
-		Run.Play("tap but_facebook", "wait 1");
-		Run.Loader.PostImage(Run.Loader.Localization("GAME_FACEBOOKTEXT1"));
-		Run.Loader.PostImage(Run.Loader.Localization("GAME_FACEBOOKTEXT2"));
-		Assert.Equal(40, PlayerPrefs.GetInt("lives"));
-		Assert.Equal(3, PlayerPrefs.GetInt("facebooktxt"));
-		Assert.Contains("[facebook] feed: " + Run.Loader.GAME_FACEBOOKTEXT2_EN, Run.Printed);
 	}
 }

@@ -8,7 +8,7 @@ public class StartTests
 	{
 		Run.Start();
 		Assert.Equal(new[] { 35, 17, 15, 1, 1 }, new[] { PlayerPrefs.GetInt("lives"), PlayerPrefs.GetInt("eyes"), PlayerPrefs.GetInt("lupes"), PlayerPrefs.GetInt("tutorial"), PlayerPrefs.GetInt("gamesession") });
-		Assert.Equal(100, Run.Loader.config.Length);
+		Assert.Equal("3:2", Run.Loader.config[2]);
 		Assert.True(Run.Loader.isInit);
 		Assert.DoesNotContain("[scene] Main", Run.Printed);
 		Run.Play("wait 1");
@@ -75,10 +75,12 @@ public class StartTests
 		Run.Play("wait 4", "tap but_props", "wait 1");
 		Assert.Equal(1, GameObject.Find("prop_back").transform.localPosition.x);
 		Run.Play("tap but_music", "wait 0.5", "tap but_snd", "wait 4");
+		Assert.False(Run.Loader.GetComponent<AudioSource>().isPlaying);
 		Assert.Equal(-2, GameObject.Find("prop_back").transform.localPosition.x);
 		Assert.Equal(new[] { 0, 0 }, new[] { PlayerPrefs.GetInt("musicplay"), PlayerPrefs.GetInt("soundplay") });
 		Run.Play("tap but_props", "wait 1", "tap but_music", "wait 1");
 		Assert.Equal(1, PlayerPrefs.GetInt("musicplay"));
+		Assert.True(Run.Loader.GetComponent<AudioSource>().isPlaying);
 		PlayerPrefs.Save();
 		Run.Start(fresh: false);
 		Run.Play("wait 1");
@@ -113,21 +115,6 @@ public class StartTests
 		Run.Play("drag 200 400 700 400", "wait 1", "drag 200 400 700 400", "wait 1");
 		Assert.Equal(first, Run.Text("panel_help/help_info"));
 		Assert.Equal(-0.4f, GameObject.Find("panel_help/page_on").transform.localPosition.x, 3);
-	}
-
-	[Fact]
-	public void MusicAndSoundSwitch()
-	{
-		Run.Start();
-		Run.Play("wait 1");
-		Run.Loader.MusicOff();
-		Assert.False(Run.Loader.GetComponent<AudioSource>().isPlaying);
-		Run.Loader.MusicOn();
-		Assert.True(Run.Loader.GetComponent<AudioSource>().isPlaying);
-		Run.Loader.SoundOff();
-		Assert.Equal(0, Run.Loader.sound_play);
-		Run.Loader.SoundOn();
-		Assert.Equal(1, PlayerPrefs.GetInt("soundplay"));
 	}
 
 	[Fact]
