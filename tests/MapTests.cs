@@ -51,6 +51,12 @@ public class MapTests
 		Run.Play("tap 1", "wait 1");
 		Assert.NotNull(GameObject.Find("Game"));
 		Assert.Null(GameObject.Find("Map"));
+		Run.Start();
+		Run.Loader.currpoint = 101;
+		Run.OnMap();
+		Run.Play(Enumerable.Repeat("drag 500 700 500 100", 14).ToArray());
+		Run.Play("tap 101", "wait 1");
+		Assert.Null(GameObject.Find("Game"));
 	}
 
 	[Fact]

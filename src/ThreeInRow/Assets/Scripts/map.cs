@@ -301,7 +301,7 @@ public class map : MonoBehaviour
                             this.ShowPanel("friends", null);
                         }
                     }
-                    if ((this.popupon == 0) && (this.GlobalObject.GetDistance(GameObject.Find(this.GlobalObject.currpoint.ToString()).transform.position, mappos) < 0.7f))
+                    if ((this.popupon == 0) && (this.GlobalObject.currpoint <= this.GlobalObject.config.Length) && (this.GlobalObject.GetDistance(GameObject.Find(this.GlobalObject.currpoint.ToString()).transform.position, mappos) < 0.7f))
                     {
                         this.state = 2;
                         this.LoadLevel();
