@@ -121,6 +121,13 @@ public class LevelTests
 	{
 		Run.Level(3);
 		Assert.StartsWith("Updated level!", Run.Text("popup/txt"));
+		Run.Start();
+		Run.Loader.server = "/missing";
+		Run.Loader.currpoint = 3;
+		Run.OnMap();
+		Run.Play("tap 3", "wait 4");
+		Assert.Null(GameObject.Find("Game"));
+		Assert.NotNull(GameObject.Find("Map"));
 	}
 
 	[Fact]

@@ -1356,6 +1356,12 @@ public class game : MonoBehaviour
 		yield return www;
 		
 		AssetBundle assetBundle = www.assetBundle;
+		if (assetBundle == null)
+		{
+			NativeDialogs.Instance.ShowMessageBox(PlayerPrefs.GetString("errortop"), PlayerPrefs.GetString("errortxt"), new string[] { "OK" }, true, ch);
+			this.loadederror = 1;
+			yield break;
+		}
 		levelContainer = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(assetBundle.mainAsset) as UnityEngine.GameObject;
 		levelContainer.name = "level";
 		levelContainer.transform.parent = this.gameObject.transform;
