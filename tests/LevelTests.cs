@@ -46,6 +46,16 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void SlowWinGivesOneStarSilentlyWhenSoundIsOff()
+	{
+		Run.Level(2);
+		Run.Loader.SoundOff();
+		Run.Play("wait 31", "tap goal_1", "tap goal_2", "tap goal_3", "wait 6");
+		Assert.Equal(1, PlayerPrefs.GetInt("megabonus_2"));
+		Assert.False(GameObject.Find("coin_snd").GetComponent<AudioSource>().isPlaying);
+	}
+
+	[Fact]
 	public void TimeUpEndsTheLevelAndReloadReplaysIt()
 	{
 		Run.Level(2);

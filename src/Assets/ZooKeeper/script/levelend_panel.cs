@@ -204,7 +204,7 @@ public class levelend_panel : MonoBehaviour
 				if (GlobalObject.flurry_timer > 30)
 				{
 					iTween.ScaleTo(GameObject.Find("star_1"),new Hashtable {{"x",1},{"y",1},{"time",0.5f},{"delay",1},{"islocal",true},{"easetype","easeOutBack"}});
-					coin_snd.PlayDelayed(1);
+					Invoke("PlayAudioDelayed",1);
 					curscore = 1;
 				}	
 				else
