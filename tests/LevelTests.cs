@@ -155,6 +155,8 @@ public class LevelTests
 	public void ShareFromTheLevelEndGivesCartridgesOnceADayAndRotatesTheTexts()
 	{
 		Run.Level(2);
+		Run.Loader.PostCallback(new FBResult { Error = "network" });
+		Assert.Equal(new[] { 35, 1 }, new[] { PlayerPrefs.GetInt("lives"), PlayerPrefs.GetInt("facebooktxt") });
 		Run.Play("tap goal_1", "tap goal_2", "tap goal_3", "wait 6", "tap but_facebook", "wait 1");
 		Assert.Contains("[facebook] feed: " + Run.Loader.GAME_FACEBOOKTEXT1_EN, Run.Printed);
 		Assert.Equal(37, PlayerPrefs.GetInt("lives"));

@@ -525,6 +525,10 @@ public class loader : MonoBehaviour {
 	}
 	
 	public void PostCallback (FBResult result) {
+		if (result.Error != null)
+		{
+		    return;
+		}
 		Debug.Log ("message posted...............................");
 		DateTime resdate = new DateTime();
 		string lastpostdate = PlayerPrefs.GetString("facebooktimer");
