@@ -21,6 +21,10 @@ public class MapTests
 		Assert.Equal(bottom, Camera.main.transform.position.y);
 		Run.Play("drag 500 700 500 100");
 		Assert.True(Camera.main.transform.position.y > bottom + 5);
+		Run.Start();
+		Run.Loader.config = new string[130];
+		Run.ToMap();
+		Assert.NotNull(GameObject.Find("maproot_3/Points/121"));
 	}
 
 	[Fact]

@@ -63,7 +63,7 @@ public class map : MonoBehaviour
         if (this.GlobalObject.config.Length > 120)
         {
             var _object0 = (GameObject)((GameObject)UnityEngine.Object.Instantiate(Resources.Load("maproot"), new Vector3(((float)0), ((float)0), ((float)0)), Quaternion.identity));
-            _object0.name = "maproot_2";
+            _object0.name = "maproot_3";
             _object0.transform.parent = GameObject.Find("Map").transform;
             int _level7 = 0;
             Vector3 _level8 = _object0.transform.localPosition;
@@ -79,11 +79,11 @@ public class map : MonoBehaviour
             _object0.transform.localPosition = _level12;
             for (i = 1;i <= 60; i++)
             {
-                ((GameObject)GameObject.Find(("maproot_2/Points/") + i.ToString())).name = (120 + i).ToString();
+                ((GameObject)GameObject.Find(("maproot_3/Points/") + i.ToString())).name = (120 + i).ToString();
             }
             for (i = 1;i <= 6; i++)
             {
-                ((GameObject)GameObject.Find(("maproot_2/Maps/map_") + i.ToString())).name = ("map_") + (12 + i).ToString();
+                ((GameObject)GameObject.Find(("maproot_3/Maps/map_") + i.ToString())).name = ("map_") + (12 + i).ToString();
             }
         }
         var _level13 = 100;
