@@ -1,6 +1,5 @@
 using System;
 using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
@@ -33,14 +32,14 @@ public class bonus_panel : MonoBehaviour
 		Debug.Log("help...................................");
 		CameraUI = (((GameObject)GameObject.Find("CameraUI")).camera);
 		GlobalObject = (((loader)((loader)((GameObject)GameObject.Find("loader")).GetComponent(typeof(loader))))); //loader is name of the global script - dont remane
-		closebut = (GameObject.Find(RuntimeServices.op_Addition(gameObject.name, "/but_close")));
+		closebut = (GameObject.Find(gameObject.name + "/but_close"));
 		bnsparent = GameObject.Find("bnsparent");
 		gameObject.transform.parent = CameraUI.transform;
 		Vector3 localPos = gameObject.transform.localPosition;
 		localPos.z = 1;
 		gameObject.transform.localPosition = localPos;
-		pan_left = (((Transform)GameObject.Find(RuntimeServices.op_Addition(gameObject.name, "/panel_left")).transform));
-		pan_right = ((Transform)GameObject.Find(RuntimeServices.op_Addition(gameObject.name, "/panel_right")).transform);
+		pan_left = (((Transform)GameObject.Find(gameObject.name + "/panel_left").transform));
+		pan_right = ((Transform)GameObject.Find(gameObject.name + "/panel_right").transform);
 		EasyFontTextMesh efont = (((EasyFontTextMesh)GameObject.Find("rate_txt").GetComponent(typeof(EasyFontTextMesh))));
 		efont.Text = GlobalObject.Localization("MAIN_RATE");
 		TextMesh panletext = (((TextMesh)GameObject.Find("panel_bonus/bonus_info").GetComponent(typeof(TextMesh))));

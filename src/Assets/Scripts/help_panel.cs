@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -33,15 +32,15 @@ public class help_panel : MonoBehaviour {
         Debug.Log("help...................................");
         CameraUI = GameObject.Find("CameraUI").camera;
         GlobalObject = (loader)GameObject.Find("loader").GetComponent(typeof(loader));
-        closebut = GameObject.Find(RuntimeServices.op_Addition(gameObject.name, "/but_close"));
+        closebut = GameObject.Find(gameObject.name + "/but_close");
         hparent = GameObject.Find("hparent");
         
         gameObject.transform.parent = CameraUI.transform;
         Vector3 lpos = gameObject.transform.localPosition;
         lpos.z = 1;
         gameObject.transform.localPosition = lpos;
-        pan_left = GameObject.Find(RuntimeServices.op_Addition(gameObject.name, "/panel_left")).transform;
-        pan_right = GameObject.Find(RuntimeServices.op_Addition(gameObject.name, "/panel_right")).transform;
+        pan_left = GameObject.Find(gameObject.name + "/panel_left").transform;
+        pan_right = GameObject.Find(gameObject.name + "/panel_right").transform;
         panelpos = gameObject.transform;
         
         Vector3 pos = gameObject.transform.position;
@@ -106,7 +105,7 @@ public class help_panel : MonoBehaviour {
     }
     
     public virtual void LateUpdate() {
-    	GameObject.Find(RuntimeServices.op_Addition(gameObject.name, "/CameraPan")).camera.rect = convertCameraRect(CameraUI.WorldToScreenPoint(pan_left.position).x, 0f, CameraUI.WorldToViewportPoint(pan_right.position).x-CameraUI.WorldToViewportPoint(pan_left.position).x, 0f);
+    	GameObject.Find(gameObject.name + "/CameraPan").camera.rect = convertCameraRect(CameraUI.WorldToScreenPoint(pan_left.position).x, 0f, CameraUI.WorldToViewportPoint(pan_right.position).x-CameraUI.WorldToViewportPoint(pan_left.position).x, 0f);
     }
     
     public virtual void StateOff() {
@@ -142,11 +141,11 @@ public class help_panel : MonoBehaviour {
                 chr = string.Empty;
             }
             string editoraddon = string.Empty;
-            WWW www = WWW.LoadFromCacheOrDownload(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(editoraddon, Application.streamingAssetsPath), "/Help/help_"), colnum.ToString()), chr), ".unity3d"), 1);
+            WWW www = WWW.LoadFromCacheOrDownload(editoraddon + Application.streamingAssetsPath + "/Help/help_" + colnum.ToString() + chr + ".unity3d", 1);
             yield return www;
             AssetBundle bundle = www.assetBundle;
             gobj = UnityEngine.Object.Instantiate(bundle.mainAsset) as GameObject;
-            gobj.name = RuntimeServices.op_Addition("help_", colnum.ToString());
+            gobj.name = "help_" + colnum.ToString();
             bundle.Unload(false);
             www.Dispose();
             
@@ -165,7 +164,7 @@ public class help_panel : MonoBehaviour {
             ((SpriteRenderer) page.GetComponent(typeof(SpriteRenderer))).sprite = (Sprite) Resources.Load("Textures/page_off", typeof(Sprite));
             page.transform.parent = gameObject.transform;
             GlobalObject.SetLayerRecursively(page, LayerMask.NameToLayer("HelpPanel"));
-            page.name = RuntimeServices.op_Addition("page_", colnum.ToString());
+            page.name = "page_" + colnum.ToString();
             
             float delta = cc*0.2f - (help_pages-1) * 0.2f/2;
             

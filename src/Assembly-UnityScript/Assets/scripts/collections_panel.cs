@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class collections_panel : MonoBehaviour {
@@ -26,14 +24,14 @@ public class collections_panel : MonoBehaviour {
 		Debug.Log("collections...................................");
 		CameraUI = (Camera)GameObject.Find("CameraUI").camera;
 		GlobalObject = (loader)GameObject.Find("loader").GetComponent(typeof(loader));
-		closebut = (GameObject)GameObject.Find(RuntimeServices.op_Addition(gameObject.name, "/but_close"));
+		closebut = (GameObject)GameObject.Find(gameObject.name + "/but_close");
 		cparent = GameObject.Find("cparent");
 		gameObject.transform.parent = CameraUI.transform;
 		Vector3 panellocal = gameObject.transform.localPosition;
 		panellocal.z = 1;
 		gameObject.transform.localPosition = panellocal;
-		pan_left = GameObject.Find(RuntimeServices.op_Addition(gameObject.name, "/panel_left")).transform;
-		pan_right = GameObject.Find(RuntimeServices.op_Addition(gameObject.name, "/panel_right")).transform;
+		pan_left = GameObject.Find(gameObject.name + "/panel_left").transform;
+		pan_right = GameObject.Find(gameObject.name + "/panel_right").transform;
 		panelpos = gameObject.transform;
 		Vector3 startpos = gameObject.transform.position;
 		startpos.x = 14;
@@ -101,7 +99,7 @@ public class collections_panel : MonoBehaviour {
 		}
 	}
 	public virtual void LateUpdate () {
-		GameObject.Find(RuntimeServices.op_Addition(gameObject.name, "/CameraPan")).camera.rect = convertCameraRect(CameraUI.WorldToScreenPoint(pan_left.position).x,0,CameraUI.WorldToViewportPoint(pan_right.position).x - CameraUI.WorldToViewportPoint(pan_left.position).x,0);
+		GameObject.Find(gameObject.name + "/CameraPan").camera.rect = convertCameraRect(CameraUI.WorldToScreenPoint(pan_left.position).x,0,CameraUI.WorldToViewportPoint(pan_right.position).x - CameraUI.WorldToViewportPoint(pan_left.position).x,0);
 	}
 	public virtual void StateOff () {
 		state = 0;
@@ -118,22 +116,22 @@ public class collections_panel : MonoBehaviour {
 			GameObject tempobj = null;
 			i_p1 = i+1;
 			//if GameObject exists skip it
-			string parentname = RuntimeServices.op_Addition("collection_",i_p1.ToString());
+			string parentname = "collection_" + i_p1.ToString();
 			if (!GameObject.Find(parentname)) {
 				//load collection asset bundle
 				WWW _www = null;
 				if (i_p1>=11){
 				if(!GlobalObject.CheckForInternetConnection())
-					_www = WWW.LoadFromCacheOrDownload(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", Application.streamingAssetsPath), "/Collections/collections_default.unity3d"), 1);
-				else _www = WWW.LoadFromCacheOrDownload(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GlobalObject.server, "/collections/collections_"), i_p1.ToString()), ".unity3d"), 2);
+					_www = WWW.LoadFromCacheOrDownload(Application.streamingAssetsPath + "/Collections/collections_default.unity3d", 1);
+				else _www = WWW.LoadFromCacheOrDownload(GlobalObject.server + "/collections/collections_" + i_p1.ToString() + ".unity3d", 2);
 				}
 				if (i_p1<11){
-					_www = WWW.LoadFromCacheOrDownload(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", Application.streamingAssetsPath), "/Collections/collections_"), i_p1.ToString()), ".unity3d"), 1);
+					_www = WWW.LoadFromCacheOrDownload(Application.streamingAssetsPath + "/Collections/collections_" + i_p1.ToString() + ".unity3d", 1);
 					}
 				yield return _www;
 				AssetBundle bundle = _www.assetBundle;
 				tempobj = (Instantiate(bundle.mainAsset) as GameObject);
-				tempobj.name = RuntimeServices.op_Addition("collection_", i_p1.ToString());
+				tempobj.name = "collection_" + i_p1.ToString();
 				bundle.Unload(false);
 				_www.Dispose();
 				//load collection row
@@ -147,8 +145,8 @@ public class collections_panel : MonoBehaviour {
 				//clear all object color
 				for (int j = 1; j <= 10 ; j++) {
 
-					GameObject child = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition(tempobj.name, "/"), j.ToString()));
-					child.name = RuntimeServices.op_Addition("colobj_", j.ToString());
+					GameObject child = GameObject.Find(tempobj.name + "/" + j.ToString());
+					child.name = "colobj_" + j.ToString();
 					Color colcolor = child.renderer.material.color; //get color to the object
 					colcolor.r = 0;
 					colcolor.g = 0;
@@ -162,7 +160,7 @@ public class collections_panel : MonoBehaviour {
 				(tempobj.AddComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = Resources.Load("Textures/page_off", typeof(Sprite)) as Sprite;
 				tempobj.transform.parent = gameObject.transform;
 				GlobalObject.SetLayerRecursively(tempobj,LayerMask.NameToLayer("ColPanel"));
-				tempobj.name = RuntimeServices.op_Addition("page_",i_p1.ToString());
+				tempobj.name = "page_" + i_p1.ToString();
 				
 				//save pages location
 				Vector3 pagepos = tempobj.transform.localPosition;
@@ -187,7 +185,7 @@ public class collections_panel : MonoBehaviour {
 			tempobj.transform.localPosition = pageonpos;
 		}
 		for (int i=1; i <= Mathf.Ceil((float)lastcollection/10) ;i++) { 
-			GameObject page = GameObject.Find(RuntimeServices.op_Addition("panel_collections/page_",i.ToString()));
+			GameObject page = GameObject.Find("panel_collections/page_" + i.ToString());
 			Vector3 pagepos = page.transform.localPosition;
 			pagepos.x = (i-1)*0.2f-(Mathf.Ceil((float)lastcollection/10)-1)*0.2f/2;
 			page.transform.localPosition = pagepos;
@@ -214,7 +212,7 @@ public class collections_panel : MonoBehaviour {
 		for (int i = 1; i <= Mathf.Ceil((float)maxcolprizes/10)*10; i++) {
 			clobj++;
 			if(clobj>10)clobj = 1;
-			GameObject child = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("collection_", Mathf.Ceil((float)i/10)), "/"), "colobj_"), clobj.ToString()));
+			GameObject child = GameObject.Find("collection_" + Mathf.Ceil((float)i/10) + "/colobj_" + clobj.ToString());
 			if((maxcolprizes >= i+1)){
 				Color colcolor = child.renderer.material.color; //get color to the object
 				colcolor.r = 1;
@@ -235,7 +233,7 @@ public class collections_panel : MonoBehaviour {
 		}
 		//light up the last object
 		if(GlobalObject.currpoint > GlobalObject.config.Length){
-			GameObject child = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("collection_",Mathf.Ceil((float)maxcolprizes/10)),"/"),"colobj_10"));
+			GameObject child = GameObject.Find("collection_" + Mathf.Ceil((float)maxcolprizes/10) + "/" + "colobj_10");
 			Color colcolor = child.renderer.material.color; //get color to the object
 			colcolor.r = 1;
 			colcolor.g = 1;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class game : MonoBehaviour
@@ -199,7 +198,7 @@ public class game : MonoBehaviour
 			}
 			GameObject popupspr = GameObject.Find("man");
 			SpriteRenderer popupsprren = (SpriteRenderer)popupspr.GetComponent(typeof(SpriteRenderer));
-			popupsprren.sprite = (Sprite)Resources.Load((RuntimeServices.op_Addition("Textures/Mans/", styleName) + "search"), typeof(Sprite));
+			popupsprren.sprite = (Sprite)Resources.Load("Textures/Mans/" + styleName + "search", typeof(Sprite));
 			GlobalObject.SetLives();
 			GlobalObject.SetEyes();
 			GlobalObject.SetLupes();
@@ -554,7 +553,7 @@ public class game : MonoBehaviour
 				if (GlobalObject.lives > 0)
 				{
 					GlobalObject.SetLives(-1);
-					PlayerPrefs.SetInt(RuntimeServices.op_Addition("megabonus_", GlobalObject.currpoint), 1);
+					PlayerPrefs.SetInt("megabonus_" + GlobalObject.currpoint, 1);
 					PlayerPrefs.Save();
 					this.flurry_exit = 1;
 				}
@@ -628,7 +627,7 @@ public class game : MonoBehaviour
 						this.but_snd.Play();
 					}
 					GlobalObject.FBloginPlace = "ResultScreen";
-					GlobalObject.PostImage(GlobalObject.Localization(RuntimeServices.op_Addition("GAME_FACEBOOKTEXT", PlayerPrefs.GetInt("facebooktxt").ToString())));
+					GlobalObject.PostImage(GlobalObject.Localization("GAME_FACEBOOKTEXT" + PlayerPrefs.GetInt("facebooktxt").ToString()));
 				}
 			}
 			if (state == 0)
@@ -692,7 +691,7 @@ public class game : MonoBehaviour
 					val34.Add("islocal", true);
 					val34.Add("easetype", "easeInSine");
 					iTween.MoveTo(gameObject13, val34);
-					if (!(GetDistance(GameObject.Find(RuntimeServices.op_Addition(this.popup_panel, "/reload")).transform.position, CameraUI.ScreenToWorldPoint(savepos)) >= 0.4f))
+					if (!(GetDistance(GameObject.Find(this.popup_panel + "/reload").transform.position, CameraUI.ScreenToWorldPoint(savepos)) >= 0.4f))
 					{
 						if (GlobalObject.lives == 0)
 						{
@@ -730,10 +729,10 @@ public class game : MonoBehaviour
 							var bMissClick = false;
 							for (var countgoal = 1; countgoal <= 3; countgoal++)
 							{
-								if ((bool)(UnityEngine.Object)GameObject.Find(RuntimeServices.op_Addition("goal_", countgoal.ToString())) && !bMissClick)
+								if ((bool)(UnityEngine.Object)GameObject.Find("goal_" + countgoal.ToString()) && !bMissClick)
 								{
-									goal goalrad = (goal)GameObject.Find(RuntimeServices.op_Addition("goal_", countgoal.ToString())).GetComponent(typeof(goal));
-									if (!(GetDistance(GameObject.Find(RuntimeServices.op_Addition("goal_", countgoal.ToString())).transform.position, Camera.main.ScreenToWorldPoint(savepos)) >= goalrad.radius))
+									goal goalrad = (goal)GameObject.Find("goal_" + countgoal.ToString()).GetComponent(typeof(goal));
+									if (!(GetDistance(GameObject.Find("goal_" + countgoal.ToString()).transform.position, Camera.main.ScreenToWorldPoint(savepos)) >= goalrad.radius))
 									{
 										if (GlobalObject.lives == 0)
 										{
@@ -768,7 +767,7 @@ public class game : MonoBehaviour
 											{
 												this.find_snd.Play();
 											}
-											GameObject wmonocle = GameObject.Find(RuntimeServices.op_Addition("goal_", countgoal.ToString()));
+											GameObject wmonocle = GameObject.Find("goal_" + countgoal.ToString());
 											wmonocle.renderer.enabled = true;
 											if (monocle_obj.activeSelf)
 											{
@@ -979,7 +978,7 @@ public class game : MonoBehaviour
 			this.monocle_curzombie = 1;
 		}
 		float monstep = this.monocle_scale - 1;
-		GameObject monobj = GameObject.Find(RuntimeServices.op_Addition("monopoint_", this.monocle_curzombie.ToString()));
+		GameObject monobj = GameObject.Find("monopoint_" + this.monocle_curzombie.ToString());
 
 		GameObject gameObject = GameObject.Find("black");
 		Boo.Lang.Hash val = new Boo.Lang.Hash();
@@ -989,7 +988,7 @@ public class game : MonoBehaviour
 		iTween.FadeTo(gameObject, val);
 		for (int i = 1; i <= 3; i++)
 		{
-			GameObject goalobj = GameObject.Find(RuntimeServices.op_Addition("goal_", i.ToString()));
+			GameObject goalobj = GameObject.Find("goal_" + i.ToString());
 			if ((UnityEngine.Object)goalobj && (UnityEngine.Object)monobj)
 			{
 				if (goalobj.renderer.enabled == me && !(Vector3.Distance(goalobj.transform.position, monobj.transform.position) >= 3))
@@ -1007,8 +1006,8 @@ public class game : MonoBehaviour
 			while (monstep < this.monocle_scale)
 			{
 				this.UpdateTextures();
-				float dx = (monobj.transform.position.x - GameObject.Find(RuntimeServices.op_Addition("goal_", this.monocle_curzombie.ToString())).transform.position.x) / 4;
-				float dy = (monobj.transform.position.y - GameObject.Find(RuntimeServices.op_Addition("goal_", this.monocle_curzombie.ToString())).transform.position.y) / 4;
+				float dx = (monobj.transform.position.x - GameObject.Find("goal_" + this.monocle_curzombie.ToString()).transform.position.x) / 4;
+				float dy = (monobj.transform.position.y - GameObject.Find("goal_" + this.monocle_curzombie.ToString()).transform.position.y) / 4;
 				this.monocle_obj.transform.position = new Vector3(monobj.transform.position.x - dx * monstep, this.monocle_obj.transform.position.y, this.monocle_obj.transform.position.z);
 				this.monocle_obj.transform.position = new Vector3(this.monocle_obj.transform.position.x, monobj.transform.position.y - dy * monstep, this.monocle_obj.transform.position.z);
 				float scl = 12 - monstep * 1.4f ;
@@ -1095,7 +1094,7 @@ public class game : MonoBehaviour
 			{
 				gen = "f";
 			}
-			iii = (AudioSource)(GameObject.Find(RuntimeServices.op_Addition("scream_snd_", gen)).GetComponent(typeof(AudioSource)));
+			iii = (AudioSource)(GameObject.Find("scream_snd_" + gen).GetComponent(typeof(AudioSource)));
 			iii.PlayDelayed(0.5f);
 		}
 		GameObject gameObject2 = this.fone_snd.gameObject;
@@ -1106,7 +1105,7 @@ public class game : MonoBehaviour
 		popupon = 3;
 		this.blur.enabled = true;
 		bluron = 2;
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition("megabonus_", GlobalObject.currpoint), 1);
+		PlayerPrefs.SetInt("megabonus_" + GlobalObject.currpoint, 1);
 		PlayerPrefs.Save();
 		if (this.monocle_obj.activeSelf)
 		{
@@ -1121,9 +1120,9 @@ public class game : MonoBehaviour
 		{
 			gen = "woman_";
 		}
-		GameObject popupspr = GameObject.Find(RuntimeServices.op_Addition(this.popup_panel, "/man"));
+		GameObject popupspr = GameObject.Find(this.popup_panel + "/man");
 		SpriteRenderer popupsprren = (SpriteRenderer)popupspr.GetComponent(typeof(SpriteRenderer));
-		popupsprren.sprite = (Sprite)Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Textures/Mans/", gen), "loser"), typeof(Sprite));
+		popupsprren.sprite = (Sprite)Resources.Load("Textures/Mans/" + gen + "loser", typeof(Sprite));
 
 		GameObject popup = GameObject.Find(this.popup_panel);
 		Boo.Lang.Hash val11 = new Boo.Lang.Hash();
@@ -1311,7 +1310,7 @@ public class game : MonoBehaviour
 		GameObject goalrad;
 		for (i = 1; i <= 3; i++)
 		{
-			goalrad = GameObject.Find(RuntimeServices.op_Addition("goal_", i.ToString()));
+			goalrad = GameObject.Find("goal_" + i.ToString());
 			if ((UnityEngine.Object)goalrad)
 			{
 				if (goalrad.renderer.enabled == st)
@@ -1384,9 +1383,9 @@ public class game : MonoBehaviour
 			this.EndTutorial();
 			this.flurry_timeup = 1;
 			this.SetPopupText(this.GlobalObject.Localization(@"GAME_ENDOFTIME"));
-			GameObject.Find(RuntimeServices.op_Addition(this.popup_panel, "/reload")).renderer.enabled = true;
-			GameObject.Find(RuntimeServices.op_Addition(this.popup_panel, "/exit_big")).renderer.enabled = true;
-			GameObject reload = GameObject.Find(RuntimeServices.op_Addition(this.popup_panel, "/reload"));
+			GameObject.Find(this.popup_panel + "/reload").renderer.enabled = true;
+			GameObject.Find(this.popup_panel + "/exit_big").renderer.enabled = true;
+			GameObject reload = GameObject.Find(this.popup_panel + "/reload");
 			Boo.Lang.Hash val = new Boo.Lang.Hash();
 			val.Add("x", 0);
 			val.Add("y", 0);
@@ -1395,7 +1394,7 @@ public class game : MonoBehaviour
 			val.Add("islocal", true);
 			val.Add("easetype", "easeOutBack");
 			iTween.ScaleFrom(reload, val);
-			GameObject exit = GameObject.Find(RuntimeServices.op_Addition(this.popup_panel, "/exit_big"));
+			GameObject exit = GameObject.Find(this.popup_panel + "/exit_big");
 			Boo.Lang.Hash val2 = new Boo.Lang.Hash();
 			val2.Add("x", 0);
 			val2.Add("y", 0);
@@ -1508,9 +1507,9 @@ public class game : MonoBehaviour
 			{
 				ttexstyle = "woman_";
 			}
-			GameObject popupspr = GameObject.Find(RuntimeServices.op_Addition(this.popup_panel, "/man"));
+			GameObject popupspr = GameObject.Find(this.popup_panel + "/man");
 			SpriteRenderer popupsprren = (SpriteRenderer)popupspr.GetComponent(typeof(SpriteRenderer));
-			popupsprren.sprite = (Sprite)Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Textures/Mans/", ttexstyle), "finger"), typeof(Sprite));
+			popupsprren.sprite = (Sprite)Resources.Load("Textures/Mans/" + ttexstyle + "finger", typeof(Sprite));
 			if (tutorial_state > 0 && tutorial_state < 5)
 			{
 		        
@@ -1521,7 +1520,7 @@ public class game : MonoBehaviour
 					this.whop_snd.Play();
 				}
 				PlayerPrefs.SetInt("tutorial", tutorial_state);
-				this.SetPopupText(GlobalObject.Localization(RuntimeServices.op_Addition("GAME_TUTORIAL_", tutorial_state.ToString())));
+				this.SetPopupText(GlobalObject.Localization("GAME_TUTORIAL_" + tutorial_state.ToString()));
 				GameObject gameObject = GameObject.Find(this.popup_panel);
 				Boo.Lang.Hash val = new Boo.Lang.Hash();
 				val.Add("x", 0);
@@ -1566,7 +1565,7 @@ public class game : MonoBehaviour
 			if (lupe_timer > 0)
 			{
 				this.lupa_isactive = 1;
-				GameObject.Find(RuntimeServices.op_Addition("riska_", lupe_timer.ToString())).renderer.enabled = false;
+				GameObject.Find("riska_" + lupe_timer.ToString()).renderer.enabled = false;
 				lupe_timer--;
 				this.Invoke("LupeTimer", (float)1);
 				return;
@@ -1634,7 +1633,7 @@ public class game : MonoBehaviour
 		}
 		for (int i = 1; i <= 3; i++)
 		{
-			GameObject goalrad = GameObject.Find(RuntimeServices.op_Addition("goal_", i.ToString()));
+			GameObject goalrad = GameObject.Find("goal_" + i.ToString());
 			if ((UnityEngine.Object)goalrad)
 			{
 				if (goalrad.renderer.enabled == e)
@@ -1730,7 +1729,7 @@ public class game : MonoBehaviour
 		val.Add("time", 1);
 		iTween.AudioTo(gameObject, val);
 		string result = string.Empty;
-		int bonusResult = PlayerPrefs.GetInt(RuntimeServices.op_Addition("megabonus_", this.flurry_level));
+		int bonusResult = PlayerPrefs.GetInt("megabonus_" + this.flurry_level);
 		if (bonusResult == 1)
 		{
 			result = "1_Star";
@@ -1819,7 +1818,7 @@ public class game : MonoBehaviour
 
 	public virtual void SetPopupText(string text)
 	{
-		TextMesh textpop = (TextMesh)GameObject.Find(RuntimeServices.op_Addition(this.popup_panel, "/txt")).GetComponent(typeof(TextMesh));
+		TextMesh textpop = (TextMesh)GameObject.Find(this.popup_panel + "/txt").GetComponent(typeof(TextMesh));
 		textpop.text = text;
 	}
 
