@@ -60,8 +60,8 @@ public class game : MonoBehaviour
 
 	public virtual void loadTimeForLevel()
 	{
-		var run = GameObject.Find("Controllers");
-		var timeForLevelLoader = (TimeForLevelLoader)run.GetComponent("TimeForLevelLoader");
+		var controllers = GameObject.Find("Controllers");
+		var timeForLevelLoader = (TimeForLevelLoader)controllers.GetComponent("TimeForLevelLoader");
 
 		timer = timeForLevelLoader.loadTimeForLevel(GlobalObject.currpoint);
 		Debug.Log("levelnum: " + GlobalObject.currpoint + " time for level: " + timer);
@@ -80,7 +80,7 @@ public class game : MonoBehaviour
 		loadTimeForLevel();
 
 		CancelInvoke("Timer");
-		InvokeRepeating("Timer", (float)1, (float)1);
+		InvokeRepeating("Timer", 1, 1);
 
 		if (GlobalObject.currpoint == 0)
 		{
@@ -100,11 +100,11 @@ public class game : MonoBehaviour
 		{
 			yield return new WaitForSeconds(0.1f);
 		}
-		if ((UnityEngine.Object)GameObject.Find("level") == (UnityEngine.Object)null)
+		if (GameObject.Find("level") == null)
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+			UnityEngine.Object.Destroy(this.gameObject);
 			Resources.UnloadUnusedAssets();
-			if ((bool)(UnityEngine.Object)this.GlobalObject.main_map)
+			if (this.GlobalObject.main_map)
 			{
 				this.GlobalObject.main_map.SetActive(true);
 			}
@@ -119,7 +119,7 @@ public class game : MonoBehaviour
 			iTween.FadeTo(obj, val);
 			GameObject promt = GameObject.Find("promt");
 			promt.transform.position = new Vector3(12, promt.transform.position.y, promt.transform.position.z);
-			GameObject popup = GameObject.Find("popup");
+			GameObject popup = GameObject.Find(this.popup_panel);
 			popup.transform.position = new Vector3(12, popup.transform.position.y, popup.transform.position.z);
 			if (Screen.width == 1136 ||
 				Screen.width == 960 ||
@@ -128,12 +128,12 @@ public class game : MonoBehaviour
 				GameObject.Find(this.popup_panel).transform.localScale = new Vector3(1.1f, 1.1f, GameObject.Find(this.popup_panel).transform.localScale.z);
 				promt.transform.localScale = new Vector3(1.1f, 1.1f, promt.transform.localScale.z);
 			}
-			GameObject blurOverlay = GameObject.Find("blood_s");
+			GameObject bloodOverlay = GameObject.Find("blood_s");
 			Boo.Lang.Hash val2 = new Boo.Lang.Hash();
 			val2.Add("alpha", 0);
 			val2.Add("time", 0);
 			val2.Add("easetype", "linear");
-			iTween.FadeTo(blurOverlay, val2);
+			iTween.FadeTo(bloodOverlay, val2);
 			this.CameraUI = GameObject.Find("CameraUI").camera;
 			this.CameraMonocle = GameObject.Find("CameraMonocle").camera;
 			this.timer_obj = GameObject.Find("timer_front_s");
@@ -156,11 +156,10 @@ public class game : MonoBehaviour
 			else
 			{
 				this.fone_snd.Play();
-				GameObject gameObject2 = this.fone_snd.gameObject;
 				Boo.Lang.Hash val4 = new Boo.Lang.Hash();
 				val4.Add("volume", 1);
 				val4.Add("time", 1);
-				iTween.AudioTo(gameObject2, val4);
+				iTween.AudioTo(this.fone_snd.gameObject, val4);
 			}
 			if (PlayerPrefs.GetInt("soundplay") == 0)
 			{
@@ -168,9 +167,9 @@ public class game : MonoBehaviour
 				GlobalObject.sound_play = 0;
 			}
 			GameObject overfon = GameObject.Find("overfon");
-			overfon.transform.position = new Vector3(-Camera.main.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x - 0.6f, overfon.transform.position.y, overfon.transform.position.z);
+			overfon.transform.position = new Vector3(-Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x - 0.6f, overfon.transform.position.y, overfon.transform.position.z);
 			GameObject but_lives = GameObject.Find("scull_icon");
-			but_lives.transform.position = new Vector3(Camera.main.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x + 0.6f, but_lives.transform.position.y, but_lives.transform.position.z);
+			but_lives.transform.position = new Vector3(Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x + 0.6f, but_lives.transform.position.y, but_lives.transform.position.z);
 			this.tutorial_state = PlayerPrefs.GetInt("tutorial");
 			if (this.tutorial_state == 4)
 			{
@@ -225,7 +224,7 @@ public class game : MonoBehaviour
 		}
 		if (Input.GetMouseButtonDown(0))
 		{
-			savepos = (Vector3)Input.mousePosition;
+			savepos = Input.mousePosition;
 			oldpos = savepos;
 			state = 0;
 		}
@@ -236,8 +235,8 @@ public class game : MonoBehaviour
 			this.lupa_obj.transform.position = new Vector3(this.lupa_obj.transform.position.x - dx, this.lupa_obj.transform.position.y, this.lupa_obj.transform.position.z);
 			this.lupa_obj.transform.position = new Vector3(this.lupa_obj.transform.position.x, this.lupa_obj.transform.position.y - dy, this.lupa_obj.transform.position.z);
 			this.lupa_obj.renderer.material.mainTextureOffset = this.lupa_obj.renderer.material.mainTextureOffset - new Vector2(dx * 0.08f, dy * 0.14f);
-			this.savepos = (Vector3)Input.mousePosition;
-			if (this.lupa_obj.transform.position.x - this.CameraMonocle.transform.position.x < -Camera.main.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x || !(this.lupa_obj.transform.position.x - this.CameraMonocle.transform.position.x <= Camera.main.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x))
+			this.savepos = Input.mousePosition;
+			if (this.lupa_obj.transform.position.x - this.CameraMonocle.transform.position.x < -Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x || !(this.lupa_obj.transform.position.x - this.CameraMonocle.transform.position.x <= Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x))
 			{
 				this.lupa_obj.transform.position = new Vector3(this.lupa_obj.transform.position.x + dx, this.lupa_obj.transform.position.y, this.lupa_obj.transform.position.z);
 				this.lupa_obj.renderer.material.mainTextureOffset = this.lupa_obj.renderer.material.mainTextureOffset + new Vector2(dx * 0.08f, 0.0f);
@@ -255,7 +254,7 @@ public class game : MonoBehaviour
 		}
 		if (Input.GetKeyDown(KeyCode.Escape) && popupon == 0)
 		{
-			if ((bool)(UnityEngine.Object)GameObject.Find("but_close"))
+			if (GameObject.Find("but_close"))
 			{
 				if (GlobalObject.sound_play != 0)
 				{
@@ -266,17 +265,16 @@ public class game : MonoBehaviour
 				GlobalObject.SetLives();
 				GlobalObject.SetEyes();
 				GlobalObject.SetLupes();
-				if ((bool)(UnityEngine.Object)GameObject.Find("panel_shop"))
+				if (GameObject.Find("panel_shop"))
 				{
 					if (GameObject.Find("panel_shop").transform.position.x == 0)
 					{
-						GameObject gameObject8 = GameObject.Find("panel_shop");
 						Boo.Lang.Hash val23 = new Boo.Lang.Hash();
 						val23.Add("x", 15);
 						val23.Add("time", 0.5f);
 						val23.Add("islocal", true);
 						val23.Add("easetype", "easeInSine");
-						iTween.MoveTo(gameObject8, val23);
+						iTween.MoveTo(GameObject.Find("panel_shop"), val23);
 					}
 					if (!GameObject.Find("icon_pause").renderer.enabled)
 					{
@@ -354,21 +352,18 @@ public class game : MonoBehaviour
 							}
 							this.CancelInvoke("LupeOff");
 							this.CancelInvoke("LupeTimer");
-							this.Invoke("LupeTimer", (float)1);
+							this.Invoke("LupeTimer", 1);
 							if (GlobalObject.sound_play != 0)
 							{
 								this.whop_snd.Play();
 							}
 							lupa_obj.transform.position = new Vector3(lupa_obj.transform.position.x + GameObject.Find("level").transform.position.x, lupa_obj.transform.position.y, lupa_obj.transform.position.z);
-							GameObject gameObject;
-							Boo.Lang.Hash val;
-							gameObject = this.lupa_obj;
-							val = new Boo.Lang.Hash();
+							Boo.Lang.Hash val = new Boo.Lang.Hash();
 							val.Add("x", -12);
 							val.Add("time", 0.5f);
 							val.Add("islocal", true);
 							val.Add("easetype", "easeOutBack");
-							iTween.MoveFrom(gameObject, val);
+							iTween.MoveFrom(this.lupa_obj, val);
 						}
 						else if (GlobalObject.lupes == 0)
 						{
@@ -414,13 +409,12 @@ public class game : MonoBehaviour
 											{
 												this.whop_snd.Play();
 											}
-											GameObject gameObject11 = GameObject.Find(this.popup_panel);
 											Boo.Lang.Hash val29 = new Boo.Lang.Hash();
 											val29.Add("x", 12);
 											val29.Add("time", 0.5f);
 											val29.Add("islocal", true);
 											val29.Add("easetype", "easeInSine");
-											iTween.MoveTo(gameObject11, val29);
+											iTween.MoveTo(GameObject.Find(this.popup_panel), val29);
 											popupon = 88;
 										}
 									}
@@ -460,27 +454,25 @@ public class game : MonoBehaviour
 					{
 						this.but_snd.Play();
 					}
-					PropsOff((float)3);
+					PropsOff(3);
 					state = 1;
 					if (!(GameObject.Find("prop_back").transform.localPosition.x >= 0))
 					{
-						GameObject gameObject2 = GameObject.Find("prop_back");
 						Boo.Lang.Hash val6 = new Boo.Lang.Hash();
 						val6.Add("x", 1);
 						val6.Add("time", 0.5f);
 						val6.Add("islocal", true);
 						val6.Add("easetype", "easeOutBack");
-						iTween.MoveTo(gameObject2, val6);
+						iTween.MoveTo(GameObject.Find("prop_back"), val6);
 					}
 					else
 					{
-						GameObject gameObject3 = GameObject.Find("prop_back");
 						Boo.Lang.Hash val8 = new Boo.Lang.Hash();
 						val8.Add("x", -2);
 						val8.Add("time", 0.5f);
 						val8.Add("islocal", true);
 						val8.Add("easetype", "easeInSine");
-						iTween.MoveTo(gameObject3, val8);
+						iTween.MoveTo(GameObject.Find("prop_back"), val8);
 					}
 				}
 			}
@@ -490,7 +482,7 @@ public class game : MonoBehaviour
 				{
 					this.but_snd.Play();
 				}
-				PropsOff((float)3);
+				PropsOff(3);
 				state = 1;
 				if (GameObject.Find("music_off").renderer.enabled)
 				{
@@ -511,7 +503,7 @@ public class game : MonoBehaviour
 				{
 					this.but_snd.Play();
 				}
-				PropsOff((float)3);
+				PropsOff(3);
 				state = 1;
 				if (GameObject.Find("snd_off").renderer.enabled)
 				{
@@ -542,13 +534,12 @@ public class game : MonoBehaviour
 					this.whop_snd.Play();
 				}
 				state = 1;
-				GameObject gameObject5 = GameObject.Find("promt");
 				Boo.Lang.Hash val16 = new Boo.Lang.Hash();
 				val16.Add("x", 12);
 				val16.Add("time", 0.5f);
 				val16.Add("islocal", true);
 				val16.Add("easetype", "easeInSine");
-				iTween.MoveTo(gameObject5, val16);
+				iTween.MoveTo(GameObject.Find("promt"), val16);
 				ScreenFade.Fade(Color.black, 0, 1f, 0.5f, 0, true);
 				if (GlobalObject.lives > 0)
 				{
@@ -567,17 +558,16 @@ public class game : MonoBehaviour
 					this.whop_snd.Play();
 				}
 				state = 1;
-				GameObject gameObject6 = GameObject.Find("promt");
 				Boo.Lang.Hash val18 = new Boo.Lang.Hash();
 				val18.Add("x", 12);
 				val18.Add("time", 0.5f);
 				val18.Add("islocal", true);
 				val18.Add("easetype", "easeInSine");
-				iTween.MoveTo(gameObject6, val18);
+				iTween.MoveTo(GameObject.Find("promt"), val18);
 				OverFonOn(1);
 				PauseOff();
 			}
-			else if ((bool)(UnityEngine.Object)GameObject.Find("but_close"))
+			else if (GameObject.Find("but_close"))
 			{
 				if (!(GlobalObject.GetDistance(GameObject.Find("but_close").transform.position, CameraUI.ScreenToWorldPoint(savepos)) >= 0.9f))
 				{
@@ -590,17 +580,16 @@ public class game : MonoBehaviour
 					GlobalObject.SetLives();
 					GlobalObject.SetEyes();
 					GlobalObject.SetLupes();
-					if ((bool)(UnityEngine.Object)GameObject.Find("panel_shop"))
+					if (GameObject.Find("panel_shop"))
 					{
 						if (GameObject.Find("panel_shop").transform.position.x == 0)
 						{
-							GameObject gameObject8 = GameObject.Find("panel_shop");
 							Boo.Lang.Hash val23 = new Boo.Lang.Hash();
 							val23.Add("x", 15);
 							val23.Add("time", 0.5f);
 							val23.Add("islocal", true);
 							val23.Add("easetype", "easeInSine");
-							iTween.MoveTo(gameObject8, val23);
+							iTween.MoveTo(GameObject.Find("panel_shop"), val23);
 						}
 						if (!GameObject.Find("icon_pause").renderer.enabled)
 						{
@@ -618,7 +607,7 @@ public class game : MonoBehaviour
 					}
 				}
 			}
-			if ((bool)(UnityEngine.Object)GameObject.Find("but_facebook"))
+			if (GameObject.Find("but_facebook"))
 			{
 				if (!(GlobalObject.GetDistance(GameObject.Find("but_facebook").transform.position, CameraUI.ScreenToWorldPoint(savepos)) >= 0.8f))
 				{
@@ -639,15 +628,14 @@ public class game : MonoBehaviour
 						this.whop_snd.Play();
 					}
 					popupon = 70;
-					Invoke("SetPopupStateZero", (float)1);
+					Invoke("SetPopupStateZero", 1);
 					bluron = 1;
-					GameObject gameObject = GameObject.Find(this.popup_panel);
 					Boo.Lang.Hash val = new Boo.Lang.Hash();
 					val.Add("x", 12);
 					val.Add("time", 0.5f);
 					val.Add("islocal", true);
 					val.Add("easetype", "easeInSine");
-					iTween.MoveTo(gameObject, val);
+					iTween.MoveTo(GameObject.Find(this.popup_panel), val);
 					GameObject obj = GameObject.Find("black");
 					Boo.Lang.Hash val2 = new Boo.Lang.Hash();
 					val2.Add("alpha", 0);
@@ -674,23 +662,21 @@ public class game : MonoBehaviour
 					}
 					blur.enabled = true;
 					bluron = 2;
-					if ((bool)(UnityEngine.Object)GameObject.Find("panel_levelend"))
+					if (GameObject.Find("panel_levelend"))
 					{
-						GameObject gameObject12 = GameObject.Find("panel_levelend");
 						Boo.Lang.Hash val32 = new Boo.Lang.Hash();
 						val32.Add("x", 14);
 						val32.Add("time", 0.5f);
 						val32.Add("islocal", true);
 						val32.Add("easetype", "easeInSine");
-						iTween.MoveTo(gameObject12, val32);
+						iTween.MoveTo(GameObject.Find("panel_levelend"), val32);
 					}
-					GameObject gameObject13 = GameObject.Find(this.popup_panel);
 					Boo.Lang.Hash val34 = new Boo.Lang.Hash();
 					val34.Add("x", 12);
 					val34.Add("time", 0.5f);
 					val34.Add("islocal", true);
 					val34.Add("easetype", "easeInSine");
-					iTween.MoveTo(gameObject13, val34);
+					iTween.MoveTo(GameObject.Find(this.popup_panel), val34);
 					if (!(GetDistance(GameObject.Find(this.popup_panel + "/reload").transform.position, CameraUI.ScreenToWorldPoint(savepos)) >= 0.4f))
 					{
 						if (GlobalObject.lives == 0)
@@ -722,14 +708,14 @@ public class game : MonoBehaviour
 						this.state = 1;
 						this.LupeTimer();
 					}
-					if (popupon == 0 && UnityEngine.GameObject.Find("error").transform.localScale.x == 0 && Camera.main.ScreenToWorldPoint(savepos).x < Camera.main.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x - rightborder)
+					if (popupon == 0 && GameObject.Find("error").transform.localScale.x == 0 && Camera.main.ScreenToWorldPoint(savepos).x < Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x - rightborder)
 					{
-						if (Camera.main.ScreenToWorldPoint(savepos).x > -Camera.main.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x + 0.45f)
+						if (Camera.main.ScreenToWorldPoint(savepos).x > -Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x + 0.45f)
 						{
 							var bMissClick = false;
 							for (var countgoal = 1; countgoal <= 3; countgoal++)
 							{
-								if ((bool)(UnityEngine.Object)GameObject.Find("goal_" + countgoal.ToString()) && !bMissClick)
+								if (GameObject.Find("goal_" + countgoal.ToString()) && !bMissClick)
 								{
 									goal goalrad = (goal)GameObject.Find("goal_" + countgoal.ToString()).GetComponent(typeof(goal));
 									if (!(GetDistance(GameObject.Find("goal_" + countgoal.ToString()).transform.position, Camera.main.ScreenToWorldPoint(savepos)) >= goalrad.radius))
@@ -742,24 +728,22 @@ public class game : MonoBehaviour
 											}
 											this.Invoke("BlurOff", 0.6f);
 											this.OverFonOff();
-											this.SetPopupText(this.GlobalObject.Localization(@"GAME_ENDLIVES"));
+											this.SetPopupText(this.GlobalObject.Localization("GAME_ENDLIVES"));
 											this.CancelInvoke("Timer");
 											popupon = 2;
 											bMissClick = true;
-											GameObject gameObject15 = GameObject.Find(this.popup_panel);
 											Boo.Lang.Hash val37 = new Boo.Lang.Hash();
 											val37.Add("x", 0);
 											val37.Add("time", 0.5f);
 											val37.Add("islocal", true);
 											val37.Add("easetype", "easeOutBack");
-											iTween.MoveTo(gameObject15, val37);
-											GameObject gameObject16 = GameObject.Find("black");
+											iTween.MoveTo(GameObject.Find(this.popup_panel), val37);
 											Boo.Lang.Hash val39 = new Boo.Lang.Hash();
 											val39.Add("alpha", 0.4f);
 											val39.Add("time", 0.5f);
 											val39.Add("easetype", "easeInOutSine");
-											iTween.FadeTo(gameObject16, val39);
-											this.Invoke("SetPopupShop", (float)1);
+											iTween.FadeTo(GameObject.Find("black"), val39);
+											this.Invoke("SetPopupShop", 1);
 										}
 										else
 										{
@@ -780,13 +764,12 @@ public class game : MonoBehaviour
 											Invoke("BlurOff", 0.6f);
 											tutorial_state = -1;
 											EndTutorial();
-											GameObject gameObject19 = GameObject.Find("black");
 											Boo.Lang.Hash val44 = new Boo.Lang.Hash();
 											val44.Add("alpha", 0);
 											val44.Add("time", 0.5f);
 											val44.Add("easetype", "easeInOutSine");
-											iTween.FadeTo(gameObject19, val44);
-											goalrad.radius = (float)0;
+											iTween.FadeTo(GameObject.Find("black"), val44);
+											goalrad.radius = 0;
 											GameObject blood = GameObject.Find("Blood_Explosion/Blood_Main");
 											ParticleSystem bloods = (ParticleSystem)blood.GetComponent("ParticleSystem");
 											bloods.Play();
@@ -795,14 +778,14 @@ public class game : MonoBehaviour
 											zombiecount--;
 											this.monocle_scale = -1;
 											this.monocle_isactive = 0;
-											EasyFontTextMesh textzombie = (EasyFontTextMesh)UnityEngine.GameObject.Find("num_zombies").GetComponent("EasyFontTextMesh");
+											EasyFontTextMesh textzombie = (EasyFontTextMesh)GameObject.Find("num_zombies").GetComponent("EasyFontTextMesh");
 											textzombie.Text = zombiecount.ToString();
 											if (zombiecount == 0)
 											{
 												OverFonOff();
 												CancelInvoke("Timer");
 												CancelInvoke("StartTutorial");
-												Invoke("Victory", (float)2);
+												Invoke("Victory", 2);
 												popupon = 2;
 											}
 											bMissClick = true;
@@ -820,17 +803,15 @@ public class game : MonoBehaviour
 								{
 									this.error_snd.Play();
 								}
-								UnityEngine.GameObject.Find("error").transform.position = Camera.main.ScreenToWorldPoint(savepos);
-								UnityEngine.GameObject.Find("error").transform.localPosition = new Vector3(UnityEngine.GameObject.Find("error").transform.localPosition.x, UnityEngine.GameObject.Find("error").transform.localPosition.y, 4);
-								GameObject gameObject16 = UnityEngine.GameObject.Find("error");
+								GameObject.Find("error").transform.position = Camera.main.ScreenToWorldPoint(savepos);
+								GameObject.Find("error").transform.localPosition = new Vector3(GameObject.Find("error").transform.localPosition.x, GameObject.Find("error").transform.localPosition.y, 4);
 								Boo.Lang.Hash val39 = new Boo.Lang.Hash();
 								val39.Add("x", 1);
 								val39.Add("y", 1);
 								val39.Add("time", 0.5f);
 								val39.Add("islocal", true);
 								val39.Add("easetype", "easeOutSine");
-								iTween.ScaleTo(gameObject16, val39);
-								GameObject gameObject = UnityEngine.GameObject.Find("error");
+								iTween.ScaleTo(GameObject.Find("error"), val39);
 								Boo.Lang.Hash val = new Boo.Lang.Hash();
 								val.Add("x", 0);
 								val.Add("y", 0);
@@ -838,7 +819,7 @@ public class game : MonoBehaviour
 								val.Add("delay", 1);
 								val.Add("islocal", true);
 								val.Add("easetype", "easeInSine");
-								iTween.ScaleTo(gameObject, val);
+								iTween.ScaleTo(GameObject.Find("error"), val);
 								Dictionary<string, string> parms = new Dictionary<string, string>();
 								FlurryAnalytics.Instance().LogEvent("Miss-Click", parms, false);
 								flurry_missclicks++;
@@ -848,15 +829,13 @@ public class game : MonoBehaviour
 								}
 								if (GlobalObject.lives > 2)
 								{
-									GameObject gameObject2 = UnityEngine.GameObject.Find("but_lives");
 									Boo.Lang.Hash val2 = new Boo.Lang.Hash();
 									val2.Add("x", 1.7f);
 									val2.Add("y", 1.7f);
 									val2.Add("time", 0.5f);
 									val2.Add("islocal", true);
 									val2.Add("easetype", "easeOutSine");
-									iTween.ScaleTo(gameObject2, val2);
-									GameObject gameObject3 = UnityEngine.GameObject.Find("but_lives");
+									iTween.ScaleTo(GameObject.Find("but_lives"), val2);
 									Boo.Lang.Hash val3 = new Boo.Lang.Hash();
 									val3.Add("x", 1.2f);
 									val3.Add("y", 1.2f);
@@ -864,8 +843,7 @@ public class game : MonoBehaviour
 									val3.Add("delay", 0.5f);
 									val3.Add("islocal", true);
 									val3.Add("easetype", "easeInSine");
-									iTween.ScaleTo(gameObject3, val3);
-									GameObject gameObject4 = UnityEngine.GameObject.Find("but_lives");
+									iTween.ScaleTo(GameObject.Find("but_lives"), val3);
 									Boo.Lang.Hash val4 = new Boo.Lang.Hash();
 									val4.Add("x", 1.7f);
 									val4.Add("y", 1.7f);
@@ -873,8 +851,7 @@ public class game : MonoBehaviour
 									val4.Add("delay", 1.0f);
 									val4.Add("islocal", true);
 									val4.Add("easetype", "easeOutSine");
-									iTween.ScaleTo(gameObject4, val4);
-									GameObject gameObject5 = UnityEngine.GameObject.Find("but_lives");
+									iTween.ScaleTo(GameObject.Find("but_lives"), val4);
 									Boo.Lang.Hash val5 = new Boo.Lang.Hash();
 									val5.Add("x", 1.2f);
 									val5.Add("y", 1.2f);
@@ -882,16 +859,15 @@ public class game : MonoBehaviour
 									val5.Add("delay", 1.5f);
 									val5.Add("islocal", true);
 									val5.Add("easetype", "easeInSine");
-									iTween.ScaleTo(gameObject5, val5);
+									iTween.ScaleTo(GameObject.Find("but_lives"), val5);
 								}
 								if (GlobalObject.lives > 1)
 								{
 									GlobalObject.SetLives(-1);
 									if (GlobalObject.lives == 1)
 									{
-										iTween.Stop(UnityEngine.GameObject.Find("but_lives"));
-										UnityEngine.GameObject.Find("but_lives").transform.localScale = new Vector3(1.2f, 1.2f, 1);
-										GameObject gameObject6 = UnityEngine.GameObject.Find("but_lives");
+										iTween.Stop(GameObject.Find("but_lives"));
+										GameObject.Find("but_lives").transform.localScale = new Vector3(1.2f, 1.2f, 1);
 										Boo.Lang.Hash val6 = new Boo.Lang.Hash();
 										val6.Add("x", 1.5f);
 										val6.Add("y", 1.5f);
@@ -899,7 +875,7 @@ public class game : MonoBehaviour
 										val6.Add("islocal", true);
 										val6.Add("looptype", "loop");
 										val6.Add("easetype", "easeInOutSine");
-										iTween.ScaleTo(gameObject6, val6);
+										iTween.ScaleTo(GameObject.Find("but_lives"), val6);
 									}
 								}
 								else
@@ -915,7 +891,7 @@ public class game : MonoBehaviour
 									this.EndTutorial();
 									this.CancelInvoke("Timer");
 									this.CancelInvoke("StartTutorial");
-									Invoke("Loose", (float)1);
+									Invoke("Loose", 1);
 									popupon = 2;
 								}
 							}
@@ -958,18 +934,16 @@ public class game : MonoBehaviour
 
 	public virtual IEnumerator MonoclOn()
 	{
-		bool me = true;
-
 		this.monocle_obj.SetActive(true);
 		this.blur.enabled = true;
 		this.bluron = 2;
 		this.monocle_isactive = 1;
 		this.monocle_scaling = 1;
-		if ((UnityEngine.Object)GameObject.Find("goal_3") != (UnityEngine.Object)null && !GameObject.Find("goal_3").renderer.enabled)
+		if (GameObject.Find("goal_3") != null && !GameObject.Find("goal_3").renderer.enabled)
 		{
 			this.monocle_curzombie = 3;
 		}
-		if ((UnityEngine.Object)GameObject.Find("goal_2") != (UnityEngine.Object)null && !GameObject.Find("goal_2").renderer.enabled)
+		if (GameObject.Find("goal_2") != null && !GameObject.Find("goal_2").renderer.enabled)
 		{
 			this.monocle_curzombie = 2;
 		}
@@ -980,18 +954,17 @@ public class game : MonoBehaviour
 		float monstep = this.monocle_scale - 1;
 		GameObject monobj = GameObject.Find("monopoint_" + this.monocle_curzombie.ToString());
 
-		GameObject gameObject = GameObject.Find("black");
 		Boo.Lang.Hash val = new Boo.Lang.Hash();
 		val.Add("alpha", 0.4f);
 		val.Add("time", 0.5f);
 		val.Add("easetype", "easeInOutSine");
-		iTween.FadeTo(gameObject, val);
+		iTween.FadeTo(GameObject.Find("black"), val);
 		for (int i = 1; i <= 3; i++)
 		{
 			GameObject goalobj = GameObject.Find("goal_" + i.ToString());
-			if ((UnityEngine.Object)goalobj && (UnityEngine.Object)monobj)
+			if (goalobj && monobj)
 			{
-				if (goalobj.renderer.enabled == me && !(Vector3.Distance(goalobj.transform.position, monobj.transform.position) >= 3))
+				if (goalobj.renderer.enabled && !(Vector3.Distance(goalobj.transform.position, monobj.transform.position) >= 3))
 				{
 					this.SetLayerRecursively(goalobj, "UI");
 				}
@@ -1001,7 +974,7 @@ public class game : MonoBehaviour
 				}
 			}
 		}
-		if ((UnityEngine.Object)monobj)
+		if (monobj)
 		{
 			while (monstep < this.monocle_scale)
 			{
@@ -1012,10 +985,10 @@ public class game : MonoBehaviour
 				this.monocle_obj.transform.position = new Vector3(this.monocle_obj.transform.position.x, monobj.transform.position.y - dy * monstep, this.monocle_obj.transform.position.z);
 				float scl = 12 - monstep * 1.4f ;
 				this.monocle_obj.renderer.material.mainTextureOffset = new Vector2((this.monocle_obj.transform.position.x 
-				                                                                    - UnityEngine.GameObject.Find("level").transform.position.x) * 0.078125f
+				                                                                    - GameObject.Find("level").transform.position.x) * 0.078125f
 				                                                                   +0.475f -0.025f*( this.monocle_obj.renderer.material.mainTextureScale.x /0.05f - 1)  , this.monocle_obj.renderer.material.mainTextureOffset.y);
 				this.monocle_obj.renderer.material.mainTextureOffset = new Vector2(this.monocle_obj.renderer.material.mainTextureOffset.x, (this.monocle_obj.transform.position.y
-				                                                                                                                             - UnityEngine.GameObject.Find("level").transform.position.y) * 0.130208f
+				                                                                                                                             - GameObject.Find("level").transform.position.y) * 0.130208f
 				                                                                   +0.453f -0.0411f * ( this.monocle_obj.renderer.material.mainTextureScale.x /0.05f - 1)
 				                                                                                          );
 				
@@ -1039,7 +1012,7 @@ public class game : MonoBehaviour
 
 	public virtual void LoadLevelEnd()
 	{
-		this.Invoke("PopupOnLevelEnd", (float)1);
+		this.Invoke("PopupOnLevelEnd", 1);
 		Application.LoadLevelAdditive("levelend");
 	}
 
@@ -1061,12 +1034,11 @@ public class game : MonoBehaviour
 		GlobalObject.currpoint = GlobalObject.currpoint + 1;
 		PlayerPrefs.SetInt("currpoint", GlobalObject.currpoint);
 		PlayerPrefs.Save();
-		GameObject gameObject = GameObject.Find("black");
 		Boo.Lang.Hash val = new Boo.Lang.Hash();
 		val.Add("alpha", 0.4f);
 		val.Add("time", 0.5f);
 		val.Add("easetype", "easeInOutSine");
-		iTween.FadeTo(gameObject, val);
+		iTween.FadeTo(GameObject.Find("black"), val);
 		if (FB.IsLoggedIn)
 		{
 			GlobalObject.SetScore(GlobalObject.currpoint);
@@ -1085,7 +1057,7 @@ public class game : MonoBehaviour
 		GlobalObject.SetLives(-1);
 		CancelInvoke();
 		string gen;
-		AudioSource iii;
+		AudioSource scream_snd;
 		if (GlobalObject.sound_play != 0)
 		{
 			whop_snd.Play();
@@ -1094,14 +1066,13 @@ public class game : MonoBehaviour
 			{
 				gen = "f";
 			}
-			iii = (AudioSource)(GameObject.Find("scream_snd_" + gen).GetComponent(typeof(AudioSource)));
-			iii.PlayDelayed(0.5f);
+			scream_snd = (AudioSource)GameObject.Find("scream_snd_" + gen).GetComponent(typeof(AudioSource));
+			scream_snd.PlayDelayed(0.5f);
 		}
-		GameObject gameObject2 = this.fone_snd.gameObject;
 		Boo.Lang.Hash val = new Boo.Lang.Hash();
 		val.Add("volume", 0);
 		val.Add("time", 1);
-		iTween.AudioTo(gameObject2, val);
+		iTween.AudioTo(this.fone_snd.gameObject, val);
 		popupon = 3;
 		this.blur.enabled = true;
 		bluron = 2;
@@ -1132,12 +1103,11 @@ public class game : MonoBehaviour
 		val11.Add("easetype", "easeOutBack");
 		iTween.MoveTo(popup, val11);
 
-		GameObject gameObject7 = GameObject.Find("black");
 		Boo.Lang.Hash val13 = new Boo.Lang.Hash();
 		val13.Add("alpha", 0.4f);
 		val13.Add("time", 0.5f);
 		val13.Add("easetype", "easeInOutSine");
-		iTween.FadeTo(gameObject7, val13);
+		iTween.FadeTo(GameObject.Find("black"), val13);
 		GlobalObject.currpoint_try = GlobalObject.currpoint_try + 1;
 	}
 
@@ -1155,13 +1125,12 @@ public class game : MonoBehaviour
 		val.Add("islocal", true);
 		val.Add("easetype", "easeOutBack");
 		iTween.MoveTo(popup, val);
-		GameObject gameObject2 = GameObject.Find("black");
 		Boo.Lang.Hash val15 = new Boo.Lang.Hash();
 		val15.Add("alpha", 0.4f);
 		val15.Add("time", 0.5f);
 		val15.Add("easetype", "easeInOutSine");
-		iTween.FadeTo(gameObject2, val15);
-		this.Invoke("SetPopupState", (float)1);
+		iTween.FadeTo(GameObject.Find("black"), val15);
+		this.Invoke("SetPopupState", 1);
 	}
 
 	public virtual void SetPopupState()
@@ -1174,7 +1143,7 @@ public class game : MonoBehaviour
 	public virtual void SetPopupStateZero()
 	{
 		CancelInvoke("Timer");
-		InvokeRepeating("Timer", (float)1, (float)1);
+		InvokeRepeating("Timer", 1, 1);
 		this.popupon = 0;
 	}
 
@@ -1194,42 +1163,42 @@ public class game : MonoBehaviour
 		iTween.Stop(GameObject.Find("scull_icon"));
 		GameObject but_lives = GameObject.Find("but_lives");
 		Boo.Lang.Hash val = new Boo.Lang.Hash();
-		val.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x + 0.6f);
+		val.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x + 0.6f);
 		val.Add("time", 0.5f);
 		val.Add("delay", 0);
 		val.Add("easetype", "easeOutBack");
 		iTween.MoveTo(but_lives, val);
 		GameObject but_pause = GameObject.Find("but_pause");
 		Boo.Lang.Hash val2 = new Boo.Lang.Hash();
-		val2.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x + 0.6f);
+		val2.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x + 0.6f);
 		val2.Add("time", 0.5f);
 		val2.Add("delay", 0.1f);
 		val2.Add("easetype", "easeOutBack");
 		iTween.MoveTo(but_pause, val2);
 		GameObject but_eye = GameObject.Find("but_eye");
 		Boo.Lang.Hash val3 = new Boo.Lang.Hash();
-		val3.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x + 0.6f);
+		val3.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x + 0.6f);
 		val3.Add("time", 0.5f);
 		val3.Add("delay", 0.2f);
 		val3.Add("easetype", "easeOutBack");
 		iTween.MoveTo(but_eye, val3);
 		GameObject but_lupe = GameObject.Find("but_lupe");
 		Boo.Lang.Hash val4 = new Boo.Lang.Hash();
-		val4.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x + 0.6f);
+		val4.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x + 0.6f);
 		val4.Add("time", 0.5f);
 		val4.Add("delay", 0.3f);
 		val4.Add("easetype", "easeOutBack");
 		iTween.MoveTo(but_lupe, val4);
 		GameObject but_props = GameObject.Find("but_props");
 		Boo.Lang.Hash val5 = new Boo.Lang.Hash();
-		val5.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x + 0.6f);
+		val5.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x + 0.6f);
 		val5.Add("time", 0.5f);
 		val5.Add("delay", 0.4f);
 		val5.Add("easetype", "easeOutBack");
 		iTween.MoveTo(but_props, val5);
 		GameObject but_scull = GameObject.Find("scull_icon");
 		Boo.Lang.Hash val6 = new Boo.Lang.Hash();
-		val6.Add("x", CameraUI.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x - 0.9f);
+		val6.Add("x", CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x - 0.9f);
 		val6.Add("time", 0.5f);
 		val6.Add("delay", 0.4f);
 		val6.Add("easetype", "easeOutBack");
@@ -1250,7 +1219,6 @@ public class game : MonoBehaviour
 
 	public virtual void OverFonOff()
 	{
-		bool st = true;
 		iTween.Stop(GameObject.Find("but_lives"));
 		iTween.Stop(GameObject.Find("but_pause"));
 		iTween.Stop(GameObject.Find("but_eye"));
@@ -1259,42 +1227,42 @@ public class game : MonoBehaviour
 		iTween.Stop(GameObject.Find("scull_icon"));
 		GameObject but_lives = GameObject.Find("but_lives");
 		Boo.Lang.Hash val = new Boo.Lang.Hash();
-		val.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x - 0.6f);
+		val.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x - 0.6f);
 		val.Add("time", 0.5f);
 		val.Add("delay", 0);
 		val.Add("easetype", "easeOutBack");
 		iTween.MoveTo(but_lives, val);
 		GameObject but_pause = GameObject.Find("but_pause");
 		Boo.Lang.Hash val2 = new Boo.Lang.Hash();
-		val2.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x - 0.6f);
+		val2.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x - 0.6f);
 		val2.Add("time", 0.5f);
 		val2.Add("delay", 0.1f);
 		val2.Add("easetype", "easeOutBack");
 		iTween.MoveTo(but_pause, val2);
 		GameObject but_eye = GameObject.Find("but_eye");
 		Boo.Lang.Hash val3 = new Boo.Lang.Hash();
-		val3.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x - 0.6f);
+		val3.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x - 0.6f);
 		val3.Add("time", 0.5f);
 		val3.Add("delay", 0.2f);
 		val3.Add("easetype", "easeOutBack");
 		iTween.MoveTo(but_eye, val3);
 		GameObject but_lupe = GameObject.Find("but_lupe");
 		Boo.Lang.Hash val4 = new Boo.Lang.Hash();
-		val4.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x - 0.6f);
+		val4.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x - 0.6f);
 		val4.Add("time", 0.5f);
 		val4.Add("delay", 0.3f);
 		val4.Add("easetype", "easeOutBack");
 		iTween.MoveTo(but_lupe, val4);
 		GameObject but_props = GameObject.Find("but_props");
 		Boo.Lang.Hash val5 = new Boo.Lang.Hash();
-		val5.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x - 0.6f);
+		val5.Add("x", -CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x - 0.6f);
 		val5.Add("time", 0.5f);
 		val5.Add("delay", 0.4f);
 		val5.Add("easetype", "easeOutBack");
 		iTween.MoveTo(but_props, val5);
 		GameObject but_scull = GameObject.Find("scull_icon");
 		Boo.Lang.Hash val6 = new Boo.Lang.Hash();
-		val6.Add("x", CameraUI.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x + 0.6f);
+		val6.Add("x", CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x + 0.6f);
 		val6.Add("time", 0.5f);
 		val6.Add("delay", 0);
 		val6.Add("easetype", "easeOutBack");
@@ -1311,9 +1279,9 @@ public class game : MonoBehaviour
 		for (i = 1; i <= 3; i++)
 		{
 			goalrad = GameObject.Find("goal_" + i.ToString());
-			if ((UnityEngine.Object)goalrad)
+			if (goalrad)
 			{
-				if (goalrad.renderer.enabled == st)
+				if (goalrad.renderer.enabled)
 				{
 					goalrad.layer = LayerMask.NameToLayer("Default");
 				}
@@ -1338,7 +1306,7 @@ public class game : MonoBehaviour
 		
 		if (levnum > 70 && !GlobalObject.CheckForInternetConnection())
 		{
-			NativeDialogs.Instance.ShowMessageBox(PlayerPrefs.GetString("errortop"), PlayerPrefs.GetString("errortxt"), new string[] { "OK" }, true, ch);
+			NativeDialogs.Instance.ShowMessageBox(PlayerPrefs.GetString("errortop"), PlayerPrefs.GetString("errortxt"), new string[] { "OK" }, true, DialogClosed);
 			ScreenFade.Fade(Color.black, 0, 1f, 0.5f, 0, true);
 			this.loadederror = 1;
 			yield break;
@@ -1347,8 +1315,7 @@ public class game : MonoBehaviour
 		if (version > 1 && GlobalObject.CheckForInternetConnection ()) {
 			www = WWW.LoadFromCacheOrDownload (GlobalObject.server + "/levels/level_" + levnum + ".unity3d", version);
 		} else {
-			string editoraddon = string.Empty;
-			www = WWW.LoadFromCacheOrDownload (editoraddon + Application.streamingAssetsPath + "/Levels/level_" + levnum + ".unity3d", 1);
+			www = WWW.LoadFromCacheOrDownload (Application.streamingAssetsPath + "/Levels/level_" + levnum + ".unity3d", 1);
 		}
 	          
 		
@@ -1357,17 +1324,17 @@ public class game : MonoBehaviour
 		AssetBundle assetBundle = www.assetBundle;
 		if (assetBundle == null)
 		{
-			NativeDialogs.Instance.ShowMessageBox(PlayerPrefs.GetString("errortop"), PlayerPrefs.GetString("errortxt"), new string[] { "OK" }, true, ch);
+			NativeDialogs.Instance.ShowMessageBox(PlayerPrefs.GetString("errortop"), PlayerPrefs.GetString("errortxt"), new string[] { "OK" }, true, DialogClosed);
 			this.loadederror = 1;
 			yield break;
 		}
-		levelContainer = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(assetBundle.mainAsset) as UnityEngine.GameObject;
+		levelContainer = UnityEngine.Object.Instantiate(assetBundle.mainAsset) as GameObject;
 		levelContainer.name = "level";
 		levelContainer.transform.parent = this.gameObject.transform;
 		assetBundle.Unload(false);
 		www.Dispose();
 		this.FindCorners();
-		SetPopupText(GlobalObject.LocalizationLevel(@"GAME_FIND_LEVEL"));
+		SetPopupText(GlobalObject.LocalizationLevel("GAME_FIND_LEVEL"));
 		Invoke("BlurOn", 1.5f);
 		loadederror = 1;
 	}
@@ -1382,7 +1349,7 @@ public class game : MonoBehaviour
 			this.tutorial_state = -1;
 			this.EndTutorial();
 			this.flurry_timeup = 1;
-			this.SetPopupText(this.GlobalObject.Localization(@"GAME_ENDOFTIME"));
+			this.SetPopupText(this.GlobalObject.Localization("GAME_ENDOFTIME"));
 			GameObject.Find(this.popup_panel + "/reload").renderer.enabled = true;
 			GameObject.Find(this.popup_panel + "/exit_big").renderer.enabled = true;
 			GameObject reload = GameObject.Find(this.popup_panel + "/reload");
@@ -1403,19 +1370,19 @@ public class game : MonoBehaviour
 			val2.Add("islocal", true);
 			val2.Add("easetype", "easeOutBack");
 			iTween.ScaleFrom(exit, val2);
-			this.Invoke("Loose", (float)1);
+			this.Invoke("Loose", 1);
 			popupon = 2;
 		}
 		this.ShowTimerCellsForTime((int)GlobalObject.flurry_timer, this.timer);
 		if (!this.bloodPulseActive && GlobalObject.flurry_timer >= this.timer / 2)
 		{
 			this.bloodPulseActive = true;
-			GameObject blurOverlay = GameObject.Find("blood_s");
+			GameObject bloodOverlay = GameObject.Find("blood_s");
 			Boo.Lang.Hash val3 = new Boo.Lang.Hash();
 			val3.Add("alpha", 1);
 			val3.Add("time", 3);
 			val3.Add("easetype", "linear");
-			iTween.FadeTo(blurOverlay, val3);
+			iTween.FadeTo(bloodOverlay, val3);
 			this.Invoke("BloodPulse", 3.1f);
 			this.clock_snd.Play();
 		}
@@ -1441,13 +1408,13 @@ public class game : MonoBehaviour
 
 	public virtual void BloodPulse()
 	{
-		GameObject blurOverlay = GameObject.Find("blood_s");
+		GameObject bloodOverlay = GameObject.Find("blood_s");
 		Boo.Lang.Hash val = new Boo.Lang.Hash();
 		val.Add("alpha", 0.8f);
 		val.Add("time", 0.5f);
 		val.Add("looptype", "pingpong");
 		val.Add("easetype", "easeInOutBack");
-		iTween.FadeTo(blurOverlay, val);
+		iTween.FadeTo(bloodOverlay, val);
 	}
 
 	public virtual void EndTutorial()
@@ -1461,7 +1428,7 @@ public class game : MonoBehaviour
 		if (tutorial_state == 1)
 		{
 			tutorial_state = 2;
-			this.Invoke("StartTutorial", (float)2);
+			this.Invoke("StartTutorial", 2);
 			GameObject.Find("eye_noti").renderer.enabled = false;
 			GameObject.Find("num_eyes").renderer.enabled = false;
 			GameObject.Find("lupe_noti").renderer.enabled = false;
@@ -1471,7 +1438,7 @@ public class game : MonoBehaviour
 		if (tutorial_state == 2)
 		{
 			tutorial_state = 3;
-			this.Invoke("StartTutorial", (float)2);
+			this.Invoke("StartTutorial", 2);
 			PlayerPrefs.SetInt("tutorial", tutorial_state);
 			GameObject.Find("lupe_noti").renderer.enabled = false;
 			GameObject.Find("num_lupes").renderer.enabled = false;
@@ -1482,7 +1449,7 @@ public class game : MonoBehaviour
 			tutorial_state = 5;
 			GameObject.Find("lupe_noti").renderer.enabled = true;
 			GameObject.Find("num_lupes").renderer.enabled = true;
-			this.Invoke("SetPopupStateZero", (float)1);
+			this.Invoke("SetPopupStateZero", 1);
 			PlayerPrefs.SetInt("tutorial", tutorial_state);
 			return;
 		}
@@ -1521,13 +1488,12 @@ public class game : MonoBehaviour
 				}
 				PlayerPrefs.SetInt("tutorial", tutorial_state);
 				this.SetPopupText(GlobalObject.Localization("GAME_TUTORIAL_" + tutorial_state.ToString()));
-				GameObject gameObject = GameObject.Find(this.popup_panel);
 				Boo.Lang.Hash val = new Boo.Lang.Hash();
 				val.Add("x", 0);
 				val.Add("time", 0.5f);
 				val.Add("islocal", true);
 				val.Add("easetype", "easeOutBack");
-				iTween.MoveTo(gameObject, val);
+				iTween.MoveTo(GameObject.Find(this.popup_panel), val);
 				GameObject obj = GameObject.Find("black");
 				Boo.Lang.Hash val2 = new Boo.Lang.Hash();
 				val2.Add("alpha", 0.4f);
@@ -1537,14 +1503,13 @@ public class game : MonoBehaviour
 				if (tutorial_state == 1 || tutorial_state == 2)
 				{
 					GameObject.Find("but_eye/hand").renderer.enabled = true;
-					GameObject gameObject2 = GameObject.Find("but_eye/hand");
 					Boo.Lang.Hash val3 = new Boo.Lang.Hash();
 					val3.Add("x", GameObject.Find("but_eye/hand").transform.localPosition.x + 0.1f);
 					val3.Add("time", 0.5f);
 					val3.Add("islocal", true);
 					val3.Add("looptype", "pingpong");
 					val3.Add("easetype", "easeInOutSine");
-					iTween.MoveTo(gameObject2, val3);
+					iTween.MoveTo(GameObject.Find("but_eye/hand"), val3);
 				}
 			}
 
@@ -1567,7 +1532,7 @@ public class game : MonoBehaviour
 				this.lupa_isactive = 1;
 				GameObject.Find("riska_" + lupe_timer.ToString()).renderer.enabled = false;
 				lupe_timer--;
-				this.Invoke("LupeTimer", (float)1);
+				this.Invoke("LupeTimer", 1);
 				return;
 			}
 			else
@@ -1576,16 +1541,13 @@ public class game : MonoBehaviour
 				{
 					this.whop_snd.Play();
 				}
-				GameObject gameObject;
-				Boo.Lang.Hash val;
-				gameObject = this.lupa_obj;
-				val = new Boo.Lang.Hash();
+				Boo.Lang.Hash val = new Boo.Lang.Hash();
 				val.Add("x", -12);
 				val.Add("time", 0.5f);
 				val.Add("islocal", true);
 				val.Add("easetype", "easeInSine");
-				iTween.MoveTo(gameObject, val);
-				this.Invoke("LupeOff", (float)1);
+				iTween.MoveTo(this.lupa_obj, val);
+				this.Invoke("LupeOff", 1);
 				lupa_isactive = 0;
 				lupe_timer = 0;
 				return;
@@ -1605,13 +1567,11 @@ public class game : MonoBehaviour
 
 	public virtual void PauseOn()
 	{
-		bool e = true;
 		this.CancelInvoke("Timer");
-		GameObject gameObject = this.fone_snd.gameObject;
 		Boo.Lang.Hash val = new Boo.Lang.Hash();
 		val.Add("volume", 0.2f);
 		val.Add("time", 1);
-		iTween.AudioTo(gameObject, val);
+		iTween.AudioTo(this.fone_snd.gameObject, val);
 		GameObject.Find("but_pause").renderer.enabled = false;
 		GameObject.Find("but_play").renderer.enabled = true;
 		GameObject obj = GameObject.Find("black");
@@ -1634,9 +1594,9 @@ public class game : MonoBehaviour
 		for (int i = 1; i <= 3; i++)
 		{
 			GameObject goalrad = GameObject.Find("goal_" + i.ToString());
-			if ((UnityEngine.Object)goalrad)
+			if (goalrad)
 			{
-				if (goalrad.renderer.enabled == e)
+				if (goalrad.renderer.enabled)
 				{
 					goalrad.layer = LayerMask.NameToLayer("Default");
 				}
@@ -1648,12 +1608,11 @@ public class game : MonoBehaviour
 	public virtual void PauseOff()
 	{
 		this.CancelInvoke("Timer");
-		InvokeRepeating("Timer", (float)1, (float)1);
-		GameObject gameObject = this.fone_snd.gameObject;
+		InvokeRepeating("Timer", 1, 1);
 		Boo.Lang.Hash val = new Boo.Lang.Hash();
 		val.Add("volume", 1);
 		val.Add("time", 1);
-		iTween.AudioTo(gameObject, val);
+		iTween.AudioTo(this.fone_snd.gameObject, val);
 		popupon = 0;
 		if (this.monocle_isactive == 1)
 		{
@@ -1662,12 +1621,11 @@ public class game : MonoBehaviour
 		else
 		{
 			this.bluron = 1;
-			GameObject gameObject2 = GameObject.Find("black");
 			Boo.Lang.Hash val2 = new Boo.Lang.Hash();
 			val2.Add("alpha", 0);
 			val2.Add("time", 0.5f);
 			val2.Add("easetype", "easeInOutSine");
-			iTween.FadeTo(gameObject2, val2);
+			iTween.FadeTo(GameObject.Find("black"), val2);
 		}
 		GameObject.Find("but_pause").renderer.enabled = true;
 		GameObject.Find("but_play").renderer.enabled = false;
@@ -1683,13 +1641,12 @@ public class game : MonoBehaviour
 
 	public virtual void PropsOff()
 	{
-		GameObject gameObject = GameObject.Find("prop_back");
 		Boo.Lang.Hash val = new Boo.Lang.Hash();
 		val.Add("x", -2);
 		val.Add("time", 0.5f);
 		val.Add("islocal", true);
 		val.Add("easetype", "easeInSine");
-		iTween.MoveTo(gameObject, val);
+		iTween.MoveTo(GameObject.Find("prop_back"), val);
 	}
 
 	public virtual void LoadMenu()
@@ -1723,11 +1680,10 @@ public class game : MonoBehaviour
 			FlurryAnalytics.Instance().LogEvent("Lupe-Used", parms, false);
 		}
 
-		GameObject gameObject = this.fone_snd.gameObject;
 		Boo.Lang.Hash val = new Boo.Lang.Hash();
 		val.Add("volume", 0);
 		val.Add("time", 1);
-		iTween.AudioTo(gameObject, val);
+		iTween.AudioTo(this.fone_snd.gameObject, val);
 		string result = string.Empty;
 		int bonusResult = PlayerPrefs.GetInt("megabonus_" + this.flurry_level);
 		if (bonusResult == 1)
@@ -1770,9 +1726,9 @@ public class game : MonoBehaviour
 		parms["Level"] = flevel;
 		FlurryAnalytics.Instance().LogEvent("GameSession", parms, false);
         
-		UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+		UnityEngine.Object.Destroy(this.gameObject);
 		Resources.UnloadUnusedAssets();
-		if ((bool)(UnityEngine.Object)GlobalObject.main_map)
+		if (GlobalObject.main_map)
 		{
 			GlobalObject.main_map.SetActive(true);
 		}
@@ -1811,7 +1767,7 @@ public class game : MonoBehaviour
 		parms = new Dictionary<string, string>();
 		FlurryAnalytics.Instance().LogEvent("Reload", parms, false);
 		GlobalObject.currpoint_try = GlobalObject.currpoint_try + 1;
-		UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+		UnityEngine.Object.Destroy(this.gameObject);
 		Resources.UnloadUnusedAssets();
 		Application.LoadLevelAdditive("Game");
 	}
@@ -1826,12 +1782,12 @@ public class game : MonoBehaviour
 	{
 		GameObject fon = GameObject.Find("level_fon");
 		SpriteRenderer fonren = (SpriteRenderer)fon.GetComponent(typeof(SpriteRenderer));
-		if ((bool)(UnityEngine.Object)GameObject.Find("monocle"))
+		if (GameObject.Find("monocle"))
 		{
 			GameObject loup = GameObject.Find("monocle");
 			loup.renderer.material.mainTexture = fonren.sprite.texture;
 		}
-		if ((bool)(UnityEngine.Object)GameObject.Find("lupa"))
+		if (GameObject.Find("lupa"))
 		{
 			GameObject loup = GameObject.Find("lupa");
 			loup.renderer.material.mainTexture = fonren.sprite.texture;
@@ -1847,24 +1803,23 @@ public class game : MonoBehaviour
 		}
 		this.state = 1;
 		this.OverFonOff();
-		if ((UnityEngine.Object)GameObject.Find("panel_shop") == (UnityEngine.Object)null)
+		if (GameObject.Find("panel_shop") == null)
 		{
 			Application.LoadLevelAdditive("Shop");
 		}
 		else
 		{
-			GameObject gameObject = GameObject.Find("panel_shop");
 			Boo.Lang.Hash val = new Boo.Lang.Hash();
 			val.Add("x", 0);
 			val.Add("time", 0.5f);
 			val.Add("delay", 0.5f);
 			val.Add("islocal", true);
 			val.Add("easetype", "easeOutBack");
-			iTween.MoveTo(gameObject, val);
+			iTween.MoveTo(GameObject.Find("panel_shop"), val);
 		}
 	}
 
-	internal void ch(string @event)
+	internal void DialogClosed(string button)
 	{
 	}
 
@@ -1883,14 +1838,13 @@ public class game : MonoBehaviour
 		}
 		this.state = 1;
 		this.OverFonOff();
-		GameObject gameObject = GameObject.Find("promt");
 		Boo.Lang.Hash val = new Boo.Lang.Hash();
 		val.Add("x", 0);
 		val.Add("time", 0.5f);
 		val.Add("delay", 0.5f);
 		val.Add("islocal", true);
 		val.Add("easetype", "easeOutBack");
-		iTween.MoveTo(gameObject, val);
+		iTween.MoveTo(GameObject.Find("promt"), val);
 	}
 
 	public virtual void FindCorners()
@@ -1900,34 +1854,34 @@ public class game : MonoBehaviour
 		float camx = GameObject.Find("level").transform.position.x;
 		if (!(scx / scy <= 1.67f))
 		{
-			float bright = Camera.main.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x - 0.45f;
+			float bright = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x - 0.45f;
 			GameObject.Find("back_right").transform.position = new Vector3(bright, GameObject.Find("back_right").transform.position.y, GameObject.Find("back_right").transform.position.z);
-			float bleft = -Camera.main.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x + 0.45f;
+			float bleft = -Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x + 0.45f;
 			GameObject.Find("back_left").transform.position = new Vector3(bleft, GameObject.Find("back_left").transform.position.y, GameObject.Find("back_left").transform.position.z);
 			rightborder = 0.45f;
 		}
 		else
 		{
-			float fonwidth = -Camera.main.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0)).x + GameObject.Find("level_fon").renderer.bounds.size.x / 2;
+			float fonwidth = -Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x + GameObject.Find("level_fon").renderer.bounds.size.x / 2;
 			GameObject.Find("level").transform.position = new Vector3(fonwidth, GameObject.Find("level").transform.position.y, GameObject.Find("level").transform.position.z);
 			rightborder = 0;
 		}
-		if ((bool)(UnityEngine.Object)GameObject.Find("goal_1"))
+		if (GameObject.Find("goal_1"))
 		{
 			GameObject.Find("goal_1").renderer.enabled = false;
 			zombiecount++;
 		}
-		if ((bool)(UnityEngine.Object)GameObject.Find("goal_2"))
+		if (GameObject.Find("goal_2"))
 		{
 			GameObject.Find("goal_2").renderer.enabled = false;
 			zombiecount++;
 		}
-		if ((bool)(UnityEngine.Object)GameObject.Find("goal_3"))
+		if (GameObject.Find("goal_3"))
 		{
 			GameObject.Find("goal_3").renderer.enabled = false;
 			zombiecount++;
 		}
-		EasyFontTextMesh textzombie = (EasyFontTextMesh)UnityEngine.GameObject.Find("num_zombies").GetComponent("EasyFontTextMesh");
+		EasyFontTextMesh textzombie = (EasyFontTextMesh)GameObject.Find("num_zombies").GetComponent("EasyFontTextMesh");
 		textzombie.Text = zombiecount.ToString();
 		Resources.UnloadUnusedAssets();
 		ScreenFade.Fade(Color.black, 1, 0.0f, 0.5f, 1, true);
