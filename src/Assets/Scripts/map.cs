@@ -25,109 +25,70 @@ public class map : MonoBehaviour
 
     public virtual void Awake()
     {
-        var _level0 = GameObject.Find("AllControllers");
-        this.gm = (GameManager)_level0.GetComponent("GameManager");
+        this.gm = (GameManager)GameObject.Find("AllControllers").GetComponent("GameManager");
         this.CameraUI = GameObject.Find("CameraUI").camera;
-        this.GlobalObject = (loader)((GameObject)GameObject.Find("loader")).GetComponent(typeof(loader));
+        this.GlobalObject = (loader)GameObject.Find("loader").GetComponent(typeof(loader));
         this.GlobalObject.main_map = this.gameObject;
-        this.blur = (BlurEffect)((Component)Camera.main).GetComponent(typeof(BlurEffect));
-        ((Behaviour)this.blur).enabled = true;
+        this.blur = (BlurEffect)Camera.main.GetComponent(typeof(BlurEffect));
+        this.blur.enabled = true;
         this.blur.blurSpread = 0.7f;
         int i;
         if (this.GlobalObject.config.Length > 60)
         {
-            var _object = (GameObject)((GameObject)UnityEngine.Object.Instantiate(Resources.Load("maproot"), new Vector3(((float)0), ((float)0), ((float)0)), Quaternion.identity));
-            _object.name = "maproot_2";
-            _object.transform.parent = GameObject.Find("Map").transform;
-            int _level1 = 0;
-            Vector3 _level2 = _object.transform.localPosition;
-            _level2.x = _level1;
-            _object.transform.localPosition = _level2;
-            float _level3 = 46.08f;
-            Vector3 _level4 = _object.transform.localPosition;
-            _level4.y = _level3;
-            _object.transform.localPosition = _level4;
-            int _level5 = 0;
-            Vector3 _level6 = _object.transform.localPosition;
-            _level6.z = _level5;
-            _object.transform.localPosition = _level6;
+            var maproot = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("maproot"), new Vector3(0, 0, 0), Quaternion.identity);
+            maproot.name = "maproot_2";
+            maproot.transform.parent = GameObject.Find("Map").transform;
+            maproot.transform.localPosition = new Vector3(0, 46.08f, 0);
             for (i = 1;i <= 60; i++)
             {
-                ((GameObject)GameObject.Find(("maproot_2/Points/") + i.ToString())).name = (60 + i).ToString();
+                GameObject.Find("maproot_2/Points/" + i.ToString()).name = (60 + i).ToString();
             }
             for (i = 1;i <= 6; i++)
             {
-                ((GameObject)GameObject.Find(("maproot_2/Maps/map_") + i.ToString())).name = ("map_") + (6 + i).ToString();
+                GameObject.Find("maproot_2/Maps/map_" + i.ToString()).name = "map_" + (6 + i).ToString();
             }
         }
         if (this.GlobalObject.config.Length > 120)
         {
-            var _object0 = (GameObject)((GameObject)UnityEngine.Object.Instantiate(Resources.Load("maproot"), new Vector3(((float)0), ((float)0), ((float)0)), Quaternion.identity));
-            _object0.name = "maproot_3";
-            _object0.transform.parent = GameObject.Find("Map").transform;
-            int _level7 = 0;
-            Vector3 _level8 = _object0.transform.localPosition;
-            _level8.x = _level7;
-            _object0.transform.localPosition = _level8;
-            float _level9 = 92.16f;
-            Vector3 _level10 = _object0.transform.localPosition;
-            _level10.y = _level9;
-            _object0.transform.localPosition = _level10;
-            int _level11 = 0;
-            Vector3 _level12 = _object0.transform.localPosition;
-            _level12.z = _level11;
-            _object0.transform.localPosition = _level12;
+            var maproot = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("maproot"), new Vector3(0, 0, 0), Quaternion.identity);
+            maproot.name = "maproot_3";
+            maproot.transform.parent = GameObject.Find("Map").transform;
+            maproot.transform.localPosition = new Vector3(0, 92.16f, 0);
             for (i = 1;i <= 60; i++)
             {
-                ((GameObject)GameObject.Find(("maproot_3/Points/") + i.ToString())).name = (120 + i).ToString();
+                GameObject.Find("maproot_3/Points/" + i.ToString()).name = (120 + i).ToString();
             }
             for (i = 1;i <= 6; i++)
             {
-                ((GameObject)GameObject.Find(("maproot_3/Maps/map_") + i.ToString())).name = ("map_") + (12 + i).ToString();
+                GameObject.Find("maproot_3/Maps/map_" + i.ToString()).name = "map_" + (12 + i).ToString();
             }
         }
-        var _level13 = 100;
+        var lastpoint = 100;
         if (this.GlobalObject.config.Length > 100)
         {
-            _level13 = this.GlobalObject.config.Length;
+            lastpoint = this.GlobalObject.config.Length;
         }
-        if (!((bool)((UnityEngine.Object)GameObject.Find(_level13.ToString()))))
+        if (!GameObject.Find(lastpoint.ToString()))
         {
-            _level13 = 100;
+            lastpoint = 100;
         }
-        var _level14 = (float)(GameObject.Find(_level13.ToString()).transform.position.y + 0.4f);
-        var _level15 = GameObject.Find("top").transform.position;
-        _level15.y = _level14;
-        GameObject.Find("top").transform.position = _level15;
+        var toppos = GameObject.Find("top").transform.position;
+        toppos.y = GameObject.Find(lastpoint.ToString()).transform.position.y + 0.4f;
+        GameObject.Find("top").transform.position = toppos;
         this.FindCorners();
         if ((Screen.width == 1136) || ((Screen.width == 960) || (Screen.width == 480)))
         {
-            var _level16 = (float)1.1f;
-            var _level17 = GameObject.Find("popup").transform.localScale;
-            _level17.x = _level16;
-            GameObject.Find("popup").transform.localScale = _level17;
-            var _level18 = (float)1.1f;
-            var _level19 = GameObject.Find("popup").transform.localScale;
-            _level19.y = _level18;
-            GameObject.Find("popup").transform.localScale = _level19;
-            var _level20 = (float)1.1f;
-            var _level21 = GameObject.Find("promt").transform.localScale;
-            _level21.x = _level20;
-            GameObject.Find("promt").transform.localScale = _level21;
-            var _level22 = (float)1.1f;
-            var _level23 = GameObject.Find("promt").transform.localScale;
-            _level23.y = _level22;
-            GameObject.Find("promt").transform.localScale = _level23;
+            GameObject.Find("popup").transform.localScale = new Vector3(1.1f, 1.1f, GameObject.Find("popup").transform.localScale.z);
+            GameObject.Find("promt").transform.localScale = new Vector3(1.1f, 1.1f, GameObject.Find("promt").transform.localScale.z);
         }
-        var _object1 = (GameObject)GameObject.Find("start");
-        Hashtable _hashtable = new Hashtable {
+        Hashtable rotateArgs = new Hashtable {
                 {
                     "z",
-                    (int)-360
+                    -360
                 },
                 {
                     "time",
-                    (int)5
+                    5
                 },
                 {
                     "looptype",
@@ -138,30 +99,27 @@ public class map : MonoBehaviour
                     "linear"
                 }
             };
-        iTween.RotateAdd(_object1, _hashtable);
-        this.but_snd = (AudioSource)(((AudioSource)GameObject.Find("click_snd").GetComponent(typeof(AudioSource))) as AudioSource);
-        this.whop_snd = (AudioSource)(((AudioSource)GameObject.Find("whop_snd").GetComponent(typeof(AudioSource))) as AudioSource);
-        for (i = 1;i <= (float)Mathf.Ceil((_level13 / ((float)10))); i++)
+        iTween.RotateAdd(GameObject.Find("start"), rotateArgs);
+        this.but_snd = (AudioSource)GameObject.Find("click_snd").GetComponent(typeof(AudioSource));
+        this.whop_snd = (AudioSource)GameObject.Find("whop_snd").GetComponent(typeof(AudioSource));
+        for (i = 1;i <= Mathf.Ceil(lastpoint / 10f); i++)
         {
             this.StartCoroutine_Auto(this.LoadMapObject(i));
         }
-        var _level24 = -this.CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, ((float)0), ((float)0))).x - 0.6f;
-        var _level25 = GameObject.Find("overfon").transform.position;
-        _level25.x = _level24;
-        GameObject.Find("overfon").transform.position = _level25;
-        var _level26 = (float)(this.CameraUI.ScreenToWorldPoint(new Vector3(((float)Screen.width), ((float)0), ((float)0))).x + 0.8f);
-        var _level27 = GameObject.Find("my_foto").transform.position;
-        _level27.x = _level26;
-        GameObject.Find("my_foto").transform.position = _level27;
+        var overfonpos = GameObject.Find("overfon").transform.position;
+        overfonpos.x = -this.CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x - 0.6f;
+        GameObject.Find("overfon").transform.position = overfonpos;
+        var fotopos = GameObject.Find("my_foto").transform.position;
+        fotopos.x = this.CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x + 0.8f;
+        GameObject.Find("my_foto").transform.position = fotopos;
         this.SetPopupText(this.GlobalObject.Localization("MAIN_WELCOME"));
-        var _level28 = "man_";
+        var styleName = "man_";
         if (this.gm.character == 2)
         {
-            _level28 = "woman_";
+            styleName = "woman_";
         }
-        var _object2 = (GameObject)GameObject.Find("man");
-        var _boo_renderer = (SpriteRenderer)_object2.GetComponent(typeof(SpriteRenderer));
-        _boo_renderer.sprite = (Sprite)((Sprite)Resources.Load(("Textures/Mans/") + ((string)_level28) + "idle", typeof(Sprite)));
+        var popupsprren = (SpriteRenderer)GameObject.Find("man").GetComponent(typeof(SpriteRenderer));
+        popupsprren.sprite = (Sprite)Resources.Load("Textures/Mans/" + styleName + "idle", typeof(Sprite));
         this.CheckPush();
     }
 
@@ -231,11 +189,11 @@ public class map : MonoBehaviour
             }
             else if (this.popupon == 2)
             {
-                if (((bool)GameObject.Find("but_close")) && (this.GlobalObject.GetDistance(GameObject.Find("but_close").transform.position, uipos) < 0.7f))
+                if (GameObject.Find("but_close") && (this.GlobalObject.GetDistance(GameObject.Find("but_close").transform.position, uipos) < 0.7f))
                 {
                     foreach (string panel in new string[] { "panel_shop", "panel_help", "panel_collections", "panel_bonus", "panel_friends" })
                     {
-                        if (((bool)GameObject.Find(panel)) && (GameObject.Find(panel).transform.position.x == 0))
+                        if (GameObject.Find(panel) && (GameObject.Find(panel).transform.position.x == 0))
                         {
                             iTween.MoveTo(GameObject.Find(panel), iTween.Hash("x", 15, "time", 0.5f, "islocal", true, "easetype", "easeInSine"));
                         }
@@ -294,7 +252,7 @@ public class map : MonoBehaviour
                     {
                         string score = Util.GetFriend(this.GlobalObject.friends, i)["score"];
                         GameObject frfoto = GameObject.Find(score + "/frfoto");
-                        if ((this.popupon == 0) && ((bool)frfoto) && (this.GlobalObject.GetDistance(frfoto.transform.position, mappos) < 0.4f))
+                        if ((this.popupon == 0) && frfoto && (this.GlobalObject.GetDistance(frfoto.transform.position, mappos) < 0.4f))
                         {
                             this.GlobalObject.curlevelfriends = int.Parse(score);
                             UnityEngine.Object.Destroy(GameObject.Find("panel_friends"));
@@ -320,7 +278,7 @@ public class map : MonoBehaviour
             for (int i = 0; i < this.GlobalObject.friends.Count; i++)
             {
                 string score = Util.GetFriend(this.GlobalObject.friends, i)["score"];
-                if ((bool)GameObject.Find(score + "/frfoto"))
+                if (GameObject.Find(score + "/frfoto"))
                 {
                     GameObject.Find(score + "/frfoto").renderer.enabled = true;
                     GameObject.Find(score + "/frfoto/foto_shadow").renderer.enabled = true;
@@ -342,15 +300,15 @@ public class map : MonoBehaviour
         if (this.GlobalObject.sound_play != 0)
         {
             this.but_snd.Play();
-            this.whop_snd.PlayDelayed(((float)0.5f));
+            this.whop_snd.PlayDelayed(0.5f);
         }
         iTween.AudioTo(this.GlobalObject.main_music, iTween.Hash("volume", 0.2f, "time", 1));
         this.state = 1;
         this.popupon = 2;
-        ((Behaviour)this.blur).enabled = true;
+        this.blur.enabled = true;
         iTween.FadeTo(GameObject.Find("black"), iTween.Hash("alpha", 0.4f, "time", 0.5f, "easetype", "easeInOutSine"));
         this.OverFonOff();
-        if ((UnityEngine.Object)panel == (UnityEngine.Object)null)
+        if (panel == null)
         {
             Application.LoadLevelAdditive(scene);
         }
@@ -380,8 +338,7 @@ public class map : MonoBehaviour
         WWW www;
         if ((levnum < 11))
         {
-            string editoraddon = string.Empty;
-            www = WWW.LoadFromCacheOrDownload(editoraddon + Application.streamingAssetsPath + "/MapObjects/mapobjects_" + levnum.ToString() + ".unity3d", 1);
+            www = WWW.LoadFromCacheOrDownload(Application.streamingAssetsPath + "/MapObjects/mapobjects_" + levnum.ToString() + ".unity3d", 1);
         }
         else
         {
@@ -398,9 +355,9 @@ public class map : MonoBehaviour
             this.loadedmobjs = this.loadedmobjs + 1;
             gobj.transform.parent = GameObject.Find("Map").transform;
             float height = GameObject.Find("map_" + levnum.ToString()).transform.position.y;
-            Vector3 tt = gobj.transform.localPosition;
-            tt.y = height;
-            gobj.transform.localPosition = tt;
+            Vector3 gobjpos = gobj.transform.localPosition;
+            gobjpos.y = height;
+            gobj.transform.localPosition = gobjpos;
         }
         catch (Exception)
         {
@@ -412,7 +369,7 @@ public class map : MonoBehaviour
         for (int i = 1;i < 1000; i++)
         {
             GameObject frfoto = GameObject.Find(i.ToString() + "/frfoto");
-            if (((bool)((UnityEngine.Object)frfoto)) && frfoto.renderer.enabled)
+            if (frfoto && frfoto.renderer.enabled)
             {
                 frfoto.renderer.enabled = false;
                 GameObject.Find(i.ToString() + "/frfoto/foto_shadow").renderer.enabled = false;
@@ -423,14 +380,13 @@ public class map : MonoBehaviour
 
     public virtual void CheckPush()
     {
-        bool _level4 = true;
-        System.DateTime _level0;
-        System.DateTime.TryParse(PlayerPrefs.GetString("livespushed"), out _level0);
+        System.DateTime pushtime;
+        System.DateTime.TryParse(PlayerPrefs.GetString("livespushed"), out pushtime);
         int i;
         if (!(PlayerPrefs.GetString("livespushed") == string.Empty))
         {
             for (i = 14; i >= 0; --i)
-                if (((((System.DateTime.Now.AddSeconds(i * this.GlobalObject.timerest * 60) > _level0) && (this.GlobalObject.lives == (15 - ((i + 1)))))))) 
+                if (((((System.DateTime.Now.AddSeconds(i * this.GlobalObject.timerest * 60) > pushtime) && (this.GlobalObject.lives == (15 - ((i + 1)))))))) 
                 {
                     PlayerPrefs.SetInt("lives", 15 - i);
                     if (i == 0)
@@ -441,26 +397,26 @@ public class map : MonoBehaviour
                     this.GlobalObject.SetLives();
                 }
         }
-        var _level2 = _level0.Subtract(System.DateTime.Now);
-        var _level3 = 15 - this.GlobalObject.lives;
-        if ((_level2.Minutes >= 0) && (_level3 > 0))
+        var timeleft = pushtime.Subtract(System.DateTime.Now);
+        var missinglives = 15 - this.GlobalObject.lives;
+        if ((timeleft.Minutes >= 0) && (missinglives > 0))
         {
-            var _level5 = ((_level2.Minutes + (_level2.Hours * 60)) - ((_level3 - 1) * this.GlobalObject.timerest)).ToString();
-            if ((_level2.Seconds < 10))
+            var livestime = ((timeleft.Minutes + (timeleft.Hours * 60)) - ((missinglives - 1) * this.GlobalObject.timerest)).ToString();
+            if ((timeleft.Seconds < 10))
             {
-                _level5 += (":") + "0";
+                livestime += ":0";
             }
             else
             {
-                _level5 += ":";
+                livestime += ":";
             }
-            var _level6 = (string)((string)_level5 + _level2.Seconds.ToString());
-            if (((bool)((UnityEngine.Object)GameObject.Find("time_lives"))))
+            livestime += timeleft.Seconds.ToString();
+            if (GameObject.Find("time_lives"))
             {
                 if (!((GameObject.Find("lives_back").transform.position.x == 0.15f) || (popupon != 0)))
                 {
-                    var _level7 = (EasyFontTextMesh)(GameObject.Find("time_lives").GetComponent("EasyFontTextMesh"));
-                    _level7.Text = _level6;
+                    var livestimetxt = (EasyFontTextMesh)GameObject.Find("time_lives").GetComponent("EasyFontTextMesh");
+                    livestimetxt.Text = livestime;
                     iTween.ScaleTo(GameObject.Find("time_lives"), new Hashtable {
                                 {
                                     "x",
@@ -476,7 +432,7 @@ public class map : MonoBehaviour
                                 },
                                 {
                                     "delay",
-                                    ((float)1.5f)
+                                    1.5f
                                 },
                                 {
                                     "islocal",
@@ -511,21 +467,21 @@ public class map : MonoBehaviour
                             });
                 }
             }
-            if (((bool)((UnityEngine.Object)GameObject.Find("lives"))))
+            if (GameObject.Find("lives"))
             {
-                var _level8 = (EasyFontTextMesh)(GameObject.Find("shop_time_lives").GetComponent("EasyFontTextMesh"));
-                _level8.Text = _level6;
+                var livestimetxt = (EasyFontTextMesh)GameObject.Find("shop_time_lives").GetComponent("EasyFontTextMesh");
+                livestimetxt.Text = livestime;
                 if (!GameObject.Find("lives").renderer.enabled)
                 {
                     this.GlobalObject.ShowAll(GameObject.Find("lives"));
                 }
             }
-            if (((bool)((UnityEngine.Object)GameObject.Find("popup_lives"))))
+            if (GameObject.Find("popup_lives"))
             {
                 if ((((this.GlobalObject.lives == 0) && GameObject.Find("but_shop_promt").renderer.enabled)))
                 {
-                    var _level9 = (EasyFontTextMesh)(GameObject.Find("popup_time_lives").GetComponent("EasyFontTextMesh"));
-                    _level9.Text = _level6;
+                    var livestimetxt = (EasyFontTextMesh)GameObject.Find("popup_time_lives").GetComponent("EasyFontTextMesh");
+                    livestimetxt.Text = livestime;
                     if (!GameObject.Find("popup_lives").renderer.enabled)
                     {
                         this.GlobalObject.ShowAll(GameObject.Find("popup_lives"));
@@ -533,7 +489,7 @@ public class map : MonoBehaviour
                 }
                 else
                 {
-                    if ((GameObject.Find("popup_lives").renderer.enabled == _level4))
+                    if (GameObject.Find("popup_lives").renderer.enabled)
                     {
                         this.GlobalObject.HideAll(GameObject.Find("popup_lives"));
                     }
@@ -542,7 +498,7 @@ public class map : MonoBehaviour
         }
         else
         {
-            if (((bool)((UnityEngine.Object)GameObject.Find("time_lives"))))
+            if (GameObject.Find("time_lives"))
             {
                 if ((GameObject.Find("lives_back").transform.position.x != -1.8f))
                 {
@@ -550,11 +506,11 @@ public class map : MonoBehaviour
                     iTween.ScaleTo(GameObject.Find("time_lives"), new Hashtable {
                                 {
                                     "x",
-                                    (int)0
+                                    0
                                 },
                                 {
                                     "y",
-                                    (int)0
+                                    0
                                 },
                                 {
                                     "time",
@@ -562,7 +518,7 @@ public class map : MonoBehaviour
                                 },
                                 {
                                     "delay",
-                                    (int)0
+                                    0
                                 },
                                 {
                                     "islocal",
@@ -597,38 +553,37 @@ public class map : MonoBehaviour
                             });
                 }
             }
-            if (((((bool)((UnityEngine.Object)GameObject.Find("lives"))) && (GameObject.Find("lives").renderer.enabled == _level4))))
+            if (GameObject.Find("lives") && GameObject.Find("lives").renderer.enabled)
             {
                 this.GlobalObject.HideAll(GameObject.Find("lives"));
             }
-            if (((((bool)((UnityEngine.Object)GameObject.Find("popup_lives"))) && (GameObject.Find("popup_lives").renderer.enabled == _level4))))
+            if (GameObject.Find("popup_lives") && GameObject.Find("popup_lives").renderer.enabled)
             {
                 this.GlobalObject.HideAll(GameObject.Find("popup_lives"));
             }
         }
-        Invoke("CheckPush", ((float)1));
+        Invoke("CheckPush", 1);
     }
 
     public virtual void SetPopupText(string text)
     {
-        var _level0 = (TextMesh)(GameObject.Find("txt").GetComponent(typeof(TextMesh)));
-        _level0.text = text;
+        var textpop = (TextMesh)GameObject.Find("txt").GetComponent(typeof(TextMesh));
+        textpop.text = text;
     }
 
     public virtual void OverFonOn()
     {
         iTween.Stop(GameObject.Find("but_lives"));
-        if ((!show_friends && ((bool)((UnityEngine.Object)GameObject.Find("but_facebook")))))
+        if (!show_friends && GameObject.Find("but_facebook"))
         {
             iTween.Stop(GameObject.Find("but_facebook"));
         }
         iTween.Stop(GameObject.Find("but_shop"));
         iTween.Stop(GameObject.Find("but_props"));
         iTween.Stop(GameObject.Find("bonus_star"));
-        int _level0 = -15;
-        var _level1 = GameObject.Find("bonus_star").transform.eulerAngles;
-        _level1.z = _level0;
-        GameObject.Find("bonus_star").transform.eulerAngles = _level1;
+        var starangles = GameObject.Find("bonus_star").transform.eulerAngles;
+        starangles.z = -15;
+        GameObject.Find("bonus_star").transform.eulerAngles = starangles;
         iTween.RotateTo(GameObject.Find("bonus_star"), new Hashtable {
                     {
                         "z",
@@ -651,11 +606,10 @@ public class map : MonoBehaviour
                         "easeInOutSine"
                     }
                 });
-        var _level2 = (float)(-this.CameraUI.ScreenToWorldPoint(new Vector3(((float)Screen.width), ((float)0), ((float)0))).x + 0.6f);
         iTween.MoveTo(GameObject.Find("but_lives"), new Hashtable {
                     {
                         "x",
-                        _level2
+                        -this.CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x + 0.6f
                     },
                     {
                         "time",
@@ -663,18 +617,17 @@ public class map : MonoBehaviour
                     },
                     {
                         "delay",
-                        (int)0
+                        0
                     },
                     {
                         "easetype",
                         "easeOutBack"
                     }
                 });
-        var _level3 = (float)(-this.CameraUI.ScreenToWorldPoint(new Vector3(((float)Screen.width), ((float)0), ((float)0))).x + 0.6f);
         iTween.MoveTo(GameObject.Find("but_prize"), new Hashtable {
                     {
                         "x",
-                        _level3
+                        -this.CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x + 0.6f
                     },
                     {
                         "time",
@@ -691,11 +644,10 @@ public class map : MonoBehaviour
                 });
         if (!show_friends)
         {
-            var _level4 = (float)(-this.CameraUI.ScreenToWorldPoint(new Vector3(((float)Screen.width), ((float)0), ((float)0))).x + 0.6f);
             iTween.MoveTo(GameObject.Find("but_facebook"), new Hashtable {
                         {
                             "x",
-                            _level4
+                            -this.CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x + 0.6f
                         },
                         {
                             "time",
@@ -711,11 +663,10 @@ public class map : MonoBehaviour
                         }
                     });
         }
-        var _level5 = (float)(-this.CameraUI.ScreenToWorldPoint(new Vector3(((float)Screen.width), ((float)0), ((float)0))).x + 0.6f);
         iTween.MoveTo(GameObject.Find("but_shop"), new Hashtable {
                     {
                         "x",
-                        _level5
+                        -this.CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x + 0.6f
                     },
                     {
                         "time",
@@ -730,11 +681,10 @@ public class map : MonoBehaviour
                         "easeOutBack"
                     }
                 });
-        var _level6 = (float)(-this.CameraUI.ScreenToWorldPoint(new Vector3(((float)Screen.width), ((float)0), ((float)0))).x + 0.6f);
         iTween.MoveTo(GameObject.Find("but_props"), new Hashtable {
                     {
                         "x",
-                        _level6
+                        -this.CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x + 0.6f
                     },
                     {
                         "time",
@@ -751,11 +701,10 @@ public class map : MonoBehaviour
                 });
         if ((PlayerPrefs.GetInt("firststart") == 4))
         {
-            var _level7 = (float)(-this.CameraUI.ScreenToWorldPoint(new Vector3(((float)Screen.width), ((float)0), ((float)0))).x + 0.6f);
             iTween.MoveTo(GameObject.Find("bonus_star"), new Hashtable {
                         {
                             "x",
-                            _level7
+                            -this.CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x + 0.6f
                         },
                         {
                             "time",
@@ -771,7 +720,7 @@ public class map : MonoBehaviour
                         }
                     });
         }
-        this.GlobalObject.Invoke("SetLives", ((float)0.1f));
+        this.GlobalObject.Invoke("SetLives", 0.1f);
     }
 
     public virtual void OverFonOff()
@@ -780,11 +729,10 @@ public class map : MonoBehaviour
         iTween.Stop(GameObject.Find("but_shop"));
         iTween.Stop(GameObject.Find("but_props"));
         iTween.Stop(GameObject.Find("bonus_star"));
-        var _level0 = (float)(-this.CameraUI.ScreenToWorldPoint(new Vector3(((float)Screen.width), ((float)0), ((float)0))).x - 0.6f);
         iTween.MoveTo(GameObject.Find("but_lives"), new Hashtable {
                     {
                         "x",
-                        _level0
+                        -this.CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x - 0.6f
                     },
                     {
                         "time",
@@ -792,18 +740,17 @@ public class map : MonoBehaviour
                     },
                     {
                         "delay",
-                        (int)0
+                        0
                     },
                     {
                         "easetype",
                         "easeOutBack"
                     }
                 });
-        var _level1 = (float)(-this.CameraUI.ScreenToWorldPoint(new Vector3(((float)Screen.width), ((float)0), ((float)0))).x - 0.6f);
         iTween.MoveTo(GameObject.Find("but_prize"), new Hashtable {
                     {
                         "x",
-                        _level1
+                        -this.CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x - 0.6f
                     },
                     {
                         "time",
@@ -818,11 +765,10 @@ public class map : MonoBehaviour
                         "easeOutBack"
                     }
                 });
-        var _level2 = (float)(-this.CameraUI.ScreenToWorldPoint(new Vector3(((float)Screen.width), ((float)0), ((float)0))).x - 0.6f);
         iTween.MoveTo(GameObject.Find("but_facebook"), new Hashtable {
                     {
                         "x",
-                        _level2
+                        -this.CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x - 0.6f
                     },
                     {
                         "time",
@@ -837,11 +783,10 @@ public class map : MonoBehaviour
                         "easeOutBack"
                     }
                 });
-        var _level3 = (float)(-this.CameraUI.ScreenToWorldPoint(new Vector3(((float)Screen.width), ((float)0), ((float)0))).x - 0.6f);
         iTween.MoveTo(GameObject.Find("but_shop"), new Hashtable {
                     {
                         "x",
-                        _level3
+                        -this.CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x - 0.6f
                     },
                     {
                         "time",
@@ -856,11 +801,10 @@ public class map : MonoBehaviour
                         "easeOutBack"
                     }
                 });
-        var _level4 = (float)(-this.CameraUI.ScreenToWorldPoint(new Vector3(((float)Screen.width), ((float)0), ((float)0))).x - 0.6f);
         iTween.MoveTo(GameObject.Find("but_props"), new Hashtable {
                     {
                         "x",
-                        _level4
+                        -this.CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x - 0.6f
                     },
                     {
                         "time",
@@ -877,11 +821,10 @@ public class map : MonoBehaviour
                 });
         if ((PlayerPrefs.GetInt("firststart") == 4))
         {
-            var _level5 = (float)(-this.CameraUI.ScreenToWorldPoint(new Vector3(((float)Screen.width), ((float)0), ((float)0))).x - 0.6f);
             iTween.MoveTo(GameObject.Find("bonus_star"), new Hashtable {
                         {
                             "x",
-                            _level5
+                            -this.CameraUI.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x - 0.6f
                         },
                         {
                             "time",
@@ -900,7 +843,7 @@ public class map : MonoBehaviour
         iTween.MoveTo(GameObject.Find("prop_back"), new Hashtable {
                     {
                         "x",
-                        (int)-2
+                        -2
                     },
                     {
                         "time",
@@ -915,18 +858,18 @@ public class map : MonoBehaviour
                         "easeInSine"
                     }
                 });
-        if (((bool)((UnityEngine.Object)GameObject.Find("time_lives"))))
+        if (GameObject.Find("time_lives"))
         {
             iTween.Stop(GameObject.Find("time_lives"));
             iTween.Stop(GameObject.Find("lives_back"));
             iTween.ScaleTo(GameObject.Find("time_lives"), new Hashtable {
                         {
                             "x",
-                            (int)0
+                            0
                         },
                         {
                             "y",
-                            (int)0
+                            0
                         },
                         {
                             "time",
@@ -973,7 +916,7 @@ public class map : MonoBehaviour
         iTween.MoveTo(GameObject.Find("prop_back"), new Hashtable {
                     {
                         "x",
-                        (int)-2
+                        -2
                     },
                     {
                         "time",
@@ -1004,44 +947,40 @@ public class map : MonoBehaviour
             }
             if ((Camera.main.WorldToScreenPoint(GameObject.Find("bottom").transform.position).y > 0))
             {
-                var _level0 = (float)(Camera.main.transform.position.y + 0.001f);
-                var _local0 = (Vector3)(Camera.main.transform.position);
-                _local0.y = _level0;
-                var _level101 = (Vector3)(Camera.main.transform.position = _local0);
+                var camerapos = Camera.main.transform.position;
+                camerapos.y = camerapos.y + 0.001f;
+                Camera.main.transform.position = camerapos;
             }
         }
         this.oldpos_bottom = Camera.main.transform.position.y;
         while ((Camera.main.WorldToScreenPoint(GameObject.Find("top").transform.position).y > Screen.height))
         {
-            var _level1 = (float)(Camera.main.transform.position.y + 0.001f);
-            var _local1 = (Vector3)(Camera.main.transform.position);
-            _local1.y = _level1;
-            var _level102 = (Vector3)(Camera.main.transform.position = _local1);
+            var camerapos = Camera.main.transform.position;
+            camerapos.y = camerapos.y + 0.001f;
+            Camera.main.transform.position = camerapos;
         }
         this.oldpos_top = Camera.main.transform.position.y + 3;
-        var _level2 = (float)this.oldpos_bottom;
-        var _local2 = (Vector3)(Camera.main.transform.position);
-        _local2.y = _level2;
-        var _level103 = (Vector3)(Camera.main.transform.position = _local2);
+        var bottompos = Camera.main.transform.position;
+        bottompos.y = this.oldpos_bottom;
+        Camera.main.transform.position = bottompos;
         this.camsize = Camera.main.orthographicSize;
     }
 
     public virtual void BlurOn()
     {
-        var _level3 = "man_";
+        var styleName = "man_";
         if (this.gm.character == 2)
         {
-            _level3 = "woman_";
+            styleName = "woman_";
         }
         if (popupon == 71)
         {
-            var _object = (GameObject)GameObject.Find("man");
-            var _boo_renderer = (SpriteRenderer)_object.GetComponent(typeof(SpriteRenderer));
-            _boo_renderer.sprite = (Sprite)((Sprite)Resources.Load(("Textures/Mans/") + ((string)_level3) + "search", typeof(Sprite)));
+            var popupsprren = (SpriteRenderer)GameObject.Find("man").GetComponent(typeof(SpriteRenderer));
+            popupsprren.sprite = (Sprite)Resources.Load("Textures/Mans/" + styleName + "search", typeof(Sprite));
             this.SetPopupText(this.GlobalObject.Localization("MAIN_NEWCOLLECTION"));
         }
         this.popupon = 1;
-        ((Behaviour)this.blur).enabled = true;
+        this.blur.enabled = true;
         if (this.GlobalObject.sound_play != 0)
         {
             this.whop_snd.Play();
@@ -1049,7 +988,7 @@ public class map : MonoBehaviour
         iTween.MoveTo(GameObject.Find("popup"), new Hashtable {
                     {
                         "x",
-                        (int)0
+                        0
                     },
                     {
                         "time",
@@ -1083,7 +1022,7 @@ public class map : MonoBehaviour
     public virtual void BlurOff()
     {
         this.blur.blurSpread = 0;
-        ((Behaviour)this.blur).enabled = false;
+        this.blur.enabled = false;
         this.popupon = 0;
     }
 
@@ -1091,7 +1030,7 @@ public class map : MonoBehaviour
     {
         if (this.GlobalObject.sound_play != 0)
         {
-            this.whop_snd.PlayDelayed(((float)0.5f));
+            this.whop_snd.PlayDelayed(0.5f);
         }
         iTween.AudioTo(this.GlobalObject.main_music, new Hashtable {
                     {
@@ -1105,7 +1044,7 @@ public class map : MonoBehaviour
                 });
         this.state = 1;
         this.popupon = 2;
-        ((Behaviour)this.blur).enabled = true;
+        this.blur.enabled = true;
         iTween.FadeTo(GameObject.Find("black"), new Hashtable {
                     {
                         "alpha",
@@ -1121,7 +1060,7 @@ public class map : MonoBehaviour
                     }
                 });
         this.OverFonOff();
-        if ((UnityEngine.Object)GameObject.Find("panel_shop") == (UnityEngine.Object)null)
+        if (GameObject.Find("panel_shop") == null)
         {
             Application.LoadLevelAdditive("Shop");
         }
@@ -1130,7 +1069,7 @@ public class map : MonoBehaviour
             iTween.MoveTo(GameObject.Find("panel_shop"), new Hashtable {
                         {
                             "x",
-                            (int)0
+                            0
                         },
                         {
                             "time",
@@ -1157,7 +1096,7 @@ public class map : MonoBehaviour
         if (this.GlobalObject.sound_play != 0)
         {
             this.but_snd.Play();
-            this.whop_snd.PlayDelayed(((float)0.5f));
+            this.whop_snd.PlayDelayed(0.5f);
         }
         iTween.AudioTo(this.GlobalObject.main_music, new Hashtable {
                     {
@@ -1170,7 +1109,7 @@ public class map : MonoBehaviour
                     }
                 });
         this.popupon = 2;
-        ((Behaviour)this.blur).enabled = true;
+        this.blur.enabled = true;
         iTween.FadeTo(GameObject.Find("black"), new Hashtable {
                     {
                         "alpha",
@@ -1186,7 +1125,7 @@ public class map : MonoBehaviour
                     }
                 });
         this.OverFonOff();
-        if ((UnityEngine.Object)GameObject.Find("panel_help") == (UnityEngine.Object)null)
+        if (GameObject.Find("panel_help") == null)
         {
             Application.LoadLevelAdditive("help");
         }
@@ -1195,7 +1134,7 @@ public class map : MonoBehaviour
             iTween.MoveTo(GameObject.Find("panel_help"), new Hashtable {
                         {
                             "x",
-                            (int)0
+                            0
                         },
                         {
                             "time",
@@ -1222,7 +1161,7 @@ public class map : MonoBehaviour
         if (this.GlobalObject.sound_play != 0)
         {
             this.but_snd.Play();
-            this.whop_snd.PlayDelayed(((float)0.5f));
+            this.whop_snd.PlayDelayed(0.5f);
         }
         iTween.AudioTo(this.GlobalObject.main_music, new Hashtable {
                     {
@@ -1234,15 +1173,15 @@ public class map : MonoBehaviour
                         1
                     }
                 });
-        var _object = (TextMesh)(GameObject.Find("promt/txt").GetComponent(typeof(TextMesh)));
-        _object.text = this.GlobalObject.Localization("MAIN_MEGABOOM");
+        var textpop = (TextMesh)GameObject.Find("promt/txt").GetComponent(typeof(TextMesh));
+        textpop.text = this.GlobalObject.Localization("MAIN_MEGABOOM");
         GameObject.Find("promt").renderer.enabled = false;
         GameObject.Find("promt/but_yes").renderer.enabled = false;
         GameObject.Find("promt/but_no").renderer.enabled = false;
         GameObject.Find("promt/fb_top").renderer.enabled = false;
         this.GlobalObject.ShowAll(GameObject.Find("promt_big"));
         this.popupon = 51;
-        ((Behaviour)this.blur).enabled = true;
+        this.blur.enabled = true;
         iTween.FadeTo(GameObject.Find("black"), new Hashtable {
                     {
                         "alpha",
@@ -1261,7 +1200,7 @@ public class map : MonoBehaviour
         iTween.MoveTo(GameObject.Find("promt"), new Hashtable {
                     {
                         "x",
-                        (int)0
+                        0
                     },
                     {
                         "time",
@@ -1287,7 +1226,7 @@ public class map : MonoBehaviour
         if (this.GlobalObject.sound_play != 0)
         {
             this.but_snd.Play();
-            this.whop_snd.PlayDelayed(((float)0.5f));
+            this.whop_snd.PlayDelayed(0.5f);
         }
         iTween.AudioTo(this.GlobalObject.main_music, new Hashtable {
                     {
@@ -1299,8 +1238,8 @@ public class map : MonoBehaviour
                         1
                     }
                 });
-        var _object = (TextMesh)(GameObject.Find("promt/txt").GetComponent(typeof(TextMesh)));
-        _object.text = this.GlobalObject.Localization("MAIN_FACEBOOKLOGOUT");
+        var textpop = (TextMesh)GameObject.Find("promt/txt").GetComponent(typeof(TextMesh));
+        textpop.text = this.GlobalObject.Localization("MAIN_FACEBOOKLOGOUT");
         GameObject.Find("promt").renderer.enabled = true;
         GameObject.Find("promt/but_yes").renderer.enabled = true;
         GameObject.Find("promt/but_no").renderer.enabled = true;
@@ -1308,7 +1247,7 @@ public class map : MonoBehaviour
         this.GlobalObject.HideAll(GameObject.Find("promt_big"));
         this.state = 1;
         this.popupon = 50;
-        ((Behaviour)this.blur).enabled = true;
+        this.blur.enabled = true;
         iTween.FadeTo(GameObject.Find("black"), new Hashtable {
                     {
                         "alpha",
@@ -1327,7 +1266,7 @@ public class map : MonoBehaviour
         iTween.MoveTo(GameObject.Find("promt"), new Hashtable {
                     {
                         "x",
-                        (int)0
+                        0
                     },
                     {
                         "time",
@@ -1353,7 +1292,7 @@ public class map : MonoBehaviour
         if (this.GlobalObject.sound_play != 0)
         {
             this.but_snd.Play();
-            this.whop_snd.PlayDelayed(((float)0.5f));
+            this.whop_snd.PlayDelayed(0.5f);
         }
         iTween.AudioTo(this.GlobalObject.main_music, new Hashtable {
                     {
@@ -1365,8 +1304,8 @@ public class map : MonoBehaviour
                         1
                     }
                 });
-        var _object = (TextMesh)(GameObject.Find("promt/txt").GetComponent(typeof(TextMesh)));
-        _object.text = this.GlobalObject.Localization("MAIN_EXIT");
+        var textpop = (TextMesh)GameObject.Find("promt/txt").GetComponent(typeof(TextMesh));
+        textpop.text = this.GlobalObject.Localization("MAIN_EXIT");
         GameObject.Find("promt").renderer.enabled = true;
         GameObject.Find("promt/but_yes").renderer.enabled = true;
         GameObject.Find("promt/but_no").renderer.enabled = true;
@@ -1374,7 +1313,7 @@ public class map : MonoBehaviour
         this.GlobalObject.HideAll(GameObject.Find("promt_big"));
         this.state = 1;
         this.popupon = 150;
-        ((Behaviour)this.blur).enabled = true;
+        this.blur.enabled = true;
         iTween.FadeTo(GameObject.Find("black"), new Hashtable {
                     {
                         "alpha",
@@ -1393,7 +1332,7 @@ public class map : MonoBehaviour
         iTween.MoveTo(GameObject.Find("promt"), new Hashtable {
                     {
                         "x",
-                        (int)0
+                        0
                     },
                     {
                         "time",
@@ -1419,7 +1358,7 @@ public class map : MonoBehaviour
         if (this.GlobalObject.sound_play != 0)
         {
             this.but_snd.Play();
-            this.whop_snd.PlayDelayed(((float)0.5f));
+            this.whop_snd.PlayDelayed(0.5f);
         }
         iTween.AudioTo(this.GlobalObject.main_music, new Hashtable {
                     {
@@ -1431,8 +1370,8 @@ public class map : MonoBehaviour
                         1
                     }
                 });
-        var _object = (TextMesh)(GameObject.Find("promt/txt").GetComponent(typeof(TextMesh)));
-        _object.text = this.GlobalObject.Localization("MAIN_FACEBOOKLOGIN");
+        var textpop = (TextMesh)GameObject.Find("promt/txt").GetComponent(typeof(TextMesh));
+        textpop.text = this.GlobalObject.Localization("MAIN_FACEBOOKLOGIN");
         GameObject.Find("promt/but_yes").renderer.enabled = false;
         GameObject.Find("promt/but_no").renderer.enabled = false;
         GameObject.Find("promt/fb_top").renderer.enabled = true;
@@ -1440,7 +1379,7 @@ public class map : MonoBehaviour
         this.GlobalObject.HideAll(GameObject.Find("promt_big"));
         this.state = 1;
         this.popupon = 2;
-        ((Behaviour)this.blur).enabled = true;
+        this.blur.enabled = true;
         iTween.FadeTo(GameObject.Find("black"), new Hashtable {
                     {
                         "alpha",
@@ -1459,7 +1398,7 @@ public class map : MonoBehaviour
         iTween.MoveTo(GameObject.Find("promt"), new Hashtable {
                     {
                         "x",
-                        (int)0
+                        0
                     },
                     {
                         "time",
@@ -1487,8 +1426,8 @@ public class map : MonoBehaviour
 
     public virtual void LoadLevel()
     {
-        ((Behaviour)this.blur).enabled = false;
-		((Component)this).gameObject.SetActive(false);
+        this.blur.enabled = false;
+		this.gameObject.SetActive(false);
         Application.LoadLevelAdditive("Game");
     }
 
