@@ -30,19 +30,19 @@ public class bonus_panel : MonoBehaviour
 	public virtual void Start()
 	{
 		Debug.Log("help...................................");
-		CameraUI = (((GameObject)GameObject.Find("CameraUI")).camera);
-		GlobalObject = (((loader)((loader)((GameObject)GameObject.Find("loader")).GetComponent(typeof(loader))))); //loader is name of the global script - dont remane
-		closebut = (GameObject.Find(gameObject.name + "/but_close"));
+		CameraUI = GameObject.Find("CameraUI").camera;
+		GlobalObject = (loader)GameObject.Find("loader").GetComponent(typeof(loader)); //loader is name of the global script - dont remane
+		closebut = GameObject.Find(gameObject.name + "/but_close");
 		bnsparent = GameObject.Find("bnsparent");
 		gameObject.transform.parent = CameraUI.transform;
 		Vector3 localPos = gameObject.transform.localPosition;
 		localPos.z = 1;
 		gameObject.transform.localPosition = localPos;
-		pan_left = (((Transform)GameObject.Find(gameObject.name + "/panel_left").transform));
-		pan_right = ((Transform)GameObject.Find(gameObject.name + "/panel_right").transform);
-		EasyFontTextMesh efont = (((EasyFontTextMesh)GameObject.Find("rate_txt").GetComponent(typeof(EasyFontTextMesh))));
+		pan_left = GameObject.Find(gameObject.name + "/panel_left").transform;
+		pan_right = GameObject.Find(gameObject.name + "/panel_right").transform;
+		EasyFontTextMesh efont = (EasyFontTextMesh)GameObject.Find("rate_txt").GetComponent(typeof(EasyFontTextMesh));
 		efont.Text = GlobalObject.Localization("MAIN_RATE");
-		TextMesh panletext = (((TextMesh)GameObject.Find("panel_bonus/bonus_info").GetComponent(typeof(TextMesh))));
+		TextMesh panletext = (TextMesh)GameObject.Find("panel_bonus/bonus_info").GetComponent(typeof(TextMesh));
 		panletext.text = GlobalObject.Localization("MAIN_RATEDESC");
 		panelpos = gameObject.transform;
 		Vector3 startPos = gameObject.transform.position;

@@ -140,8 +140,7 @@ public class help_panel : MonoBehaviour {
             if (colnum>3) {
                 chr = string.Empty;
             }
-            string editoraddon = string.Empty;
-            WWW www = WWW.LoadFromCacheOrDownload(editoraddon + Application.streamingAssetsPath + "/Help/help_" + colnum.ToString() + chr + ".unity3d", 1);
+            WWW www = WWW.LoadFromCacheOrDownload(Application.streamingAssetsPath + "/Help/help_" + colnum.ToString() + chr + ".unity3d", 1);
             yield return www;
             AssetBundle bundle = www.assetBundle;
             gobj = UnityEngine.Object.Instantiate(bundle.mainAsset) as GameObject;
@@ -151,7 +150,7 @@ public class help_panel : MonoBehaviour {
             
             gobj.transform.parent = GameObject.Find("hparent").transform;
             GlobalObject.SetLayerRecursively(gobj, LayerMask.NameToLayer("HelpPanel"));
-            // [1] set position
+            // set position
             Vector3 gpos = gobj.transform.localPosition;
             gpos.y = gpos.y + 0.1f;
             gpos.x = cc*10;
@@ -171,7 +170,7 @@ public class help_panel : MonoBehaviour {
             Vector3 ppos = page.transform.localPosition;
             ppos.x = delta;
             ppos.y = -2.7f;
-            // [1] set position of page
+            // set position of page
             ppos.z = -0.1f;
             page.transform.localPosition = ppos;
             
@@ -206,7 +205,7 @@ public class help_panel : MonoBehaviour {
         Vector3 onpos = pageOn.transform.localPosition;
         onpos.x = delta1;
         onpos.y = -2.7f;
-        // [1] set position of page_on
+        // set position of page_on
         onpos.z = -0.2f;
         pageOn.transform.localPosition = onpos;
         

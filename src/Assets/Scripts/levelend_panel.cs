@@ -118,7 +118,6 @@ public class levelend_panel : MonoBehaviour
 				
 					if (colnum >= 11 && GlobalObject.CheckForInternetConnection() == false)
 					{
-							string editoraddon = string.Empty;
 							www = WWW.LoadFromCacheOrDownload( (Application.streamingAssetsPath + "/Collections/collections_default.unity3d") , 1 );
 					}
 					else
@@ -126,8 +125,7 @@ public class levelend_panel : MonoBehaviour
 							// если уже качали эту коллекцию и она привлечеда то тащим из стрима
 							if (colnum < 11)
 							{
-									string editoraddon = string.Empty;
-									www = WWW.LoadFromCacheOrDownload( (editoraddon + Application.streamingAssetsPath + "/Collections/collections_" + colnum.ToString() + ".unity3d") , 1 );
+									www = WWW.LoadFromCacheOrDownload( (Application.streamingAssetsPath + "/Collections/collections_" + colnum.ToString() + ".unity3d") , 1 );
 							}
 							else
 							{

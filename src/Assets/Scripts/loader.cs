@@ -212,7 +212,7 @@ public class loader : MonoBehaviour {
 	public void MusicOff () {
 		Debug.Log("music off..................................");
 		gameObject.GetComponent<AudioSource>().Stop();
-		AudioSource fone = GameObject.Find("fone_snd").GetComponent<AudioSource>() as AudioSource;
+		AudioSource fone = GameObject.Find("fone_snd").GetComponent<AudioSource>();
 		fone.Stop();
 		PlayerPrefs.SetInt("musicplay", 0);
 	}

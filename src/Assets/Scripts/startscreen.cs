@@ -35,7 +35,7 @@ public class startscreen : MonoBehaviour{
 			
 		}
 
-		CameraUI = GameObject.Find("CameraUI").camera as Camera;
+		CameraUI = GameObject.Find("CameraUI").camera;
 		
 		GameObject loaderObj = GameObject.Find("loader");
 		if(loaderObj != null) GlobalObject = (loader)loaderObj.GetComponent(typeof(loader));

@@ -22,9 +22,9 @@ public class collections_panel : MonoBehaviour {
 	private GameObject closebut;
 	public virtual void Start () {
 		Debug.Log("collections...................................");
-		CameraUI = (Camera)GameObject.Find("CameraUI").camera;
+		CameraUI = GameObject.Find("CameraUI").camera;
 		GlobalObject = (loader)GameObject.Find("loader").GetComponent(typeof(loader));
-		closebut = (GameObject)GameObject.Find(gameObject.name + "/but_close");
+		closebut = GameObject.Find(gameObject.name + "/but_close");
 		cparent = GameObject.Find("cparent");
 		gameObject.transform.parent = CameraUI.transform;
 		Vector3 panellocal = gameObject.transform.localPosition;
@@ -65,7 +65,7 @@ public class collections_panel : MonoBehaviour {
 					savepos = Input.mousePosition; //save last point mouse
 					state = 1; 
 					visible_collection++;
-					updateText((int)(visible_collection+1));
+					updateText(visible_collection+1);
 					Invoke("StateOff",0.6f);
 					iTween.ScaleTo(GameObject.Find("panel_collections/page_on"),new Hash{{"x",0.1f},{"y",0.1f},{"time",0.5f},{"islocal",true},{"easetype","easeInSine"}});
 				}
@@ -74,7 +74,7 @@ public class collections_panel : MonoBehaviour {
 					savepos = Input.mousePosition; //save last point mouse
 					state = 1;
 					visible_collection--;
-					updateText((int)(visible_collection+1));
+					updateText(visible_collection+1);
 					Invoke("StateOff",0.6f);
 					iTween.ScaleTo(GameObject.Find("panel_collections/page_on"),new Hash{{"x",0.1f},{"y",0.1f},{"time",0.5f},{"islocal",true},{"easetype","easeInSine"}});
 				}
@@ -104,7 +104,7 @@ public class collections_panel : MonoBehaviour {
 	public virtual void StateOff () {
 		state = 0;
 		Vector3 pageonpos = GameObject.Find("panel_collections/page_on").transform.localPosition;
-		pageonpos.x = (float)visible_collection*0.2f-(Mathf.Ceil((float)allpages/10)-1)*0.2f/2;
+		pageonpos.x = visible_collection*0.2f-(Mathf.Ceil((float)allpages/10)-1)*0.2f/2;
 		GameObject.Find("panel_collections/page_on").transform.localPosition = pageonpos;
 		iTween.ScaleTo(GameObject.Find("panel_collections/page_on"),new Hash{{"x",1.2f},{"y",1.2f},{"time",0.5f},{"islocal",true},{"easetype","easeOutBack"}});
 	}
@@ -194,7 +194,7 @@ public class collections_panel : MonoBehaviour {
 		if(GlobalObject.prizefrombut == 0){
 			int point = (int)(Mathf.Ceil((float)lastcollection/10)-1);
 			if(point<1) point = 1;
-			updateText((int)point);
+			updateText(point);
 			Vector3 parentpos = cparent.transform.localPosition;
 			parentpos.x = -(point-1)*10;
 			cparent.transform.localPosition = parentpos;
@@ -249,11 +249,11 @@ public class collections_panel : MonoBehaviour {
 		firstview = 0;
 	}
 	public virtual void updateText () {
-		updateText((int)(visible_collection+1));
+		updateText(visible_collection+1);
 	}
 	public virtual void updateText (int num) {
 		TextMesh col_number = (TextMesh)GameObject.Find("collection_name").GetComponent(typeof(TextMesh));
-		col_number.text = GlobalObject.LocalizationCollection("MAIN_COLLECTION",(int)(num));
+		col_number.text = GlobalObject.LocalizationCollection("MAIN_COLLECTION",num);
 	}
 	public virtual string getText () {
 		TextMesh col_number = (TextMesh)GameObject.Find("collection_name").GetComponent(typeof(TextMesh));
