@@ -118,12 +118,12 @@ public class friends_panel : MonoBehaviour
         {
             Util.friendTexture = null;
 
-            Dictionary<string, string> dd = Util.GetFriend(GlobalObject.friends, i);
+            Dictionary<string, string> friend = Util.GetFriend(GlobalObject.friends, i);
 
-            if (int.Parse(dd["score"]) == GlobalObject.curlevelfriends)
+            if (int.Parse(friend["score"]) == GlobalObject.curlevelfriends)
             {
                 Dictionary<string, string> parameters = new Dictionary<string, string>();
-                FB.API(Util.GetPictureURL(dd["id"], 128, 128, string.Empty), Facebook.HttpMethod.GET, Util.FriendPictureCallback, parameters);
+                FB.API(Util.GetPictureURL(friend["id"], 128, 128, string.Empty), Facebook.HttpMethod.GET, Util.FriendPictureCallback, parameters);
 
                 // wait for picture download
                 while (!Util.friendTexture)
@@ -140,7 +140,7 @@ public class friends_panel : MonoBehaviour
                 fr.name = "friend_" + i.ToString();
 
                 TextMesh tm = GameObject.Find(fr.name + "/name_txt").GetComponent<TextMesh>();
-                tm.text = dd["first_name"];
+                tm.text = friend["first_name"];
 
                 fr.renderer.material.mainTexture = Util.friendTexture;
 
