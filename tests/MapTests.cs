@@ -87,6 +87,10 @@ public class MapTests
 		Assert.Equal(new[] { 1f, 1f, 0.3f }, new[] { 1, 2, 3 }.Select(i => GameObject.Find("collection_1/colobj_" + i).renderer.material.color.a));
 		Run.Play("tap but_close", "wait 1");
 		Assert.Equal(15, GameObject.Find("panel_collections").transform.position.x);
+		Run.Loader.config = new string[110];
+		Run.Loader.currpoint = 110;
+		Run.Play("tap but_prize", "wait 3");
+		Assert.Equal(1, GameObject.Find("collection_11/colobj_9").renderer.material.color.a);
 	}
 
 	[Fact]

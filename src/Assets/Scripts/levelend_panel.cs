@@ -136,6 +136,11 @@ public class levelend_panel : MonoBehaviour
 				
 				// Wait for download to complete
 				yield return www;
+				if (www.assetBundle == null)
+				{
+						www = WWW.LoadFromCacheOrDownload( (Application.streamingAssetsPath + "/Collections/collections_default.unity3d") , 1 );
+						yield return www;
+				}
 			// Create the prefab from the assetBundle
 			AssetBundle bundle = www.assetBundle;
 			gobj = Instantiate( bundle.mainAsset)  as GameObject;

@@ -129,6 +129,10 @@ public class collections_panel : MonoBehaviour {
 					_www = WWW.LoadFromCacheOrDownload(Application.streamingAssetsPath + "/Collections/collections_" + i_p1.ToString() + ".unity3d", 1);
 					}
 				yield return _www;
+				if(_www.assetBundle == null){
+					_www = WWW.LoadFromCacheOrDownload(Application.streamingAssetsPath + "/Collections/collections_default.unity3d", 1);
+					yield return _www;
+				}
 				AssetBundle bundle = _www.assetBundle;
 				tempobj = (Instantiate(bundle.mainAsset) as GameObject);
 				tempobj.name = "collection_" + i_p1.ToString();
