@@ -99,6 +99,8 @@ public class StartTests
 		Run.Play("wait 1", "tap but_facebook", "wait 1");
 		Assert.Equal("Login in", Run.Text("promt/txt"));
 		Assert.True(FB.IsLoggedIn);
+		Run.Play("wait 1", "tap but_info", "wait 10", "tap but_close", "wait 1");
+		Assert.Equal(15, GameObject.Find("panel_help").transform.position.x);
 		Run.Play("wait 1", "tap but_exit");
 		Assert.True(Player.quit);
 	}

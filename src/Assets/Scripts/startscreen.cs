@@ -230,6 +230,7 @@ public class startscreen : MonoBehaviour{
 		if ((GlobalObject != null) && (GlobalObject.FBerror == 1))
 		{ // fb server responce
 			GlobalObject.FBerror = 0;
+			CancelInvoke("FaceBookPromtOff");
 			iTween.AudioTo(GlobalObject.main_music, iTween.Hash("volume", 1, "time", 1)); //create effect with mini max on music			
 			state = 4;
 			OverFonOn();
