@@ -9,6 +9,7 @@ public class LevelTests
 	{
 		Run.Level(2);
 		Assert.Equal("3", GameObject.Find("num_zombies").GetComponent<EasyFontTextMesh>().Text);
+		PlayerPrefs.SetString("facebooktimer", string.Format("{0:yyyy/MM/dd HH:mm:ss}", System.DateTime.Now.AddYears(-1)));
 		Run.Play("tap goal_1", "tap goal_2", "tap goal_3", "wait 6");
 		Assert.Equal(3, PlayerPrefs.GetInt("currpoint"));
 		Assert.Equal(4, PlayerPrefs.GetInt("megabonus_2"));
@@ -164,6 +165,9 @@ public class LevelTests
 		Assert.Contains("[facebook] feed: " + Run.Loader.GAME_FACEBOOKTEXT2_EN, Run.Printed);
 		Assert.Equal(34, PlayerPrefs.GetInt("lives"));
 		Assert.Equal(3, PlayerPrefs.GetInt("facebooktxt"));
+		PlayerPrefs.SetString("facebooktimer", string.Format("{0:yyyy/MM/dd HH:mm:ss}", System.DateTime.Now.AddYears(-1)));
+		Run.Loader.PostCallback(new FBResult());
+		Assert.Equal(39, PlayerPrefs.GetInt("lives"));
 	}
 
 	[Fact]

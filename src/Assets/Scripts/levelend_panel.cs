@@ -82,7 +82,7 @@ public class levelend_panel : MonoBehaviour
 				lifescale.y = 0;
 				GameObject.Find("life_flat").transform.localScale = lifescale;
 				
-				if (sdate == string.Empty || lastshare.Day != System.DateTime.Now.Day)
+				if (sdate == string.Empty || lastshare.Date != System.DateTime.Now.Date)
 				{
 					iTween.ScaleTo(GameObject.Find("life_flat"),new Hashtable {{"x",1},{"y",1},{"time",0.5f},{"delay",1},{"islocal",true},{"easetype","easeOutBack"}});
 				}

@@ -533,7 +533,7 @@ public class loader : MonoBehaviour {
 		DateTime resdate = new DateTime();
 		string lastpostdate = PlayerPrefs.GetString("facebooktimer");
 		DateTime.TryParse(lastpostdate, out resdate);
-		if(lastpostdate == string.Empty || resdate.Day != DateTime.Now.Day) {
+		if(lastpostdate == string.Empty || resdate.Date != DateTime.Now.Date) {
 			SetLives(5);
 		}
 		
