@@ -51,7 +51,9 @@ public class LevelTests
 	{
 		Run.Level(2);
 		Run.Loader.SoundOff();
-		Run.Play("wait 31", "tap goal_1", "tap goal_2", "tap goal_3", "wait 6");
+		Run.Play("wait 60");
+		Assert.False(GameObject.Find("clock_snd").GetComponent<AudioSource>().isPlaying);
+		Run.Play("tap goal_1", "tap goal_2", "tap goal_3", "wait 6");
 		Assert.Equal(1, PlayerPrefs.GetInt("megabonus_2"));
 		Assert.False(GameObject.Find("coin_snd").GetComponent<AudioSource>().isPlaying);
 	}

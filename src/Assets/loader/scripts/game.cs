@@ -1384,7 +1384,10 @@ public class game : MonoBehaviour
 			val3.Add("easetype", "linear");
 			iTween.FadeTo(bloodOverlay, val3);
 			this.Invoke("BloodPulse", 3.1f);
-			this.clock_snd.Play();
+			if (GlobalObject.sound_play != 0)
+			{
+				this.clock_snd.Play();
+			}
 		}
 		if (GlobalObject.flurry_timer == this.timer)
 		{
